@@ -1,0 +1,66 @@
+namespace CreateDBEngine
+{
+    public interface LogWriterInterface
+    {
+        void Close();
+        void Open(string logfile);
+        void LogMessage(string message);
+        void LogOnlyMessage(string message);
+        string LogFile { get; }
+    }
+
+    /// <summary>
+    /// Holds installation settings and hands them to the creation routine; every message goes to
+    /// the supplied log.
+    /// </summary>
+    public class CreateDBInstall
+    {
+        private LogWriterInterface _log;
+        private string _connnectionString = string.Empty;
+        private string _databasename = string.Empty;
+        private string _scriptsDir = string.Empty;
+        private string _databaseSpecsFile = string.Empty;
+        private string _module = string.Empty;
+        private string _versionTable = string.Empty;
+
+        /// <summary>
+        /// The log must be non-null, since the constructor writes to it immediately.
+        /// </summary>
+        public CreateDBInstall(string connectionStr, string dbName, string scriptDir, 
+            string dbSpecFile, string module, string versionTable, LogWriterInterface log)
+        {
+            _connnectionString  = connectionStr;
+            _databasename       = dbName;
+            _scriptsDir         = scriptDir;
+            _databaseSpecsFile  = dbSpecFile;
+            _module             = module;
+            _versionTable       = versionTable;
+            _log = log;
+
+            string emsg = string.Format("Db name: {0}, script directory: {1}, database specs file: {2}.",
+                _databasename, _scriptsDir, _databaseSpecsFile);
+            _log.LogMessage(emsg);
+        }
+
+        /// <summary>
+        /// Returns true only when GenerateDb reports zero; the three "[not set]" values and the
+        /// empty string are passed as given.
+        /// </summary>
+        public bool CreateDatabase()
+        {
+            var k = new CreateDatabase(
+                            _databaseSpecsFile,
+                            _scriptsDir,
+                            _connnectionString,
+                            "[not set]",
+                            "[not set]",
+                            "[not set]",
+                            _databasename,
+                            _module,
+                            string.Empty,
+                            _versionTable,
+                                _log);
+            return (k.GenerateDb() == 0);
+        }
+    }
+}
