@@ -88,9 +88,7 @@ namespace LandeDor
                 MessageBox.Show(szMessage);
             }
 
-            // Folders given only as recursiveremoveparentfolderifempty are not enough to get past
-            // this check, so with no other folder arguments they are never processed.
-            if (removeFolderPaths.Count == 0 && tryRecursiveDeleteFolderPaths.Count == 0)
+            if (removeFolderPaths.Count == 0 && tryRecursiveDeleteFolderPaths.Count == 0 && recursiveRemoveParentFolderIfEmpty.Count == 0)
             {
                 return;
             }
@@ -109,11 +107,14 @@ namespace LandeDor
                         // to exit.
                         for (int i = 0; i < 300; i++)
                         {
-                            isTerminated = process.WaitForExit(1000);
+                            // Under Mono WaitForExit returns at once for a process this program did
+                            // not start, so each try waits its second itself.
+                            isTerminated = process.HasExited;
                             if (isTerminated)
                             {
                                 break;
                             }
+                            Thread.Sleep(1000);
                         }
                         if (!isTerminated)
                         {
@@ -273,9 +274,8 @@ namespace LandeDor
                 {
                     foreach (DirectoryInfo subFolder in subFolders)
                     {
-                        // Once isEmpty is false the && short-circuits, so later sibling subfolders
-                        // are not visited at all and keep their own empty descendants.
-                        isEmpty = isEmpty && RecursiveTryDeleteFolderIfEmptyByDInfo(subFolder);
+                        // Every subfolder is visited, so each empty branch goes even once one is not empty.
+                        isEmpty = RecursiveTryDeleteFolderIfEmptyByDInfo(subFolder) && isEmpty;
                     }
                 }
 
