@@ -227,7 +227,7 @@ namespace CreateDb
             Console.WriteLine("\t\t[IsCurrentVersion] [bit]");
             Console.WriteLine("");
             Console.WriteLine("\nExample usage:\n");
-            Console.WriteLine("CreateDb.exe server=dbserver01.example dbname=VELMERIX_DB scriptsdir=.\\sqlScripts specfile=.\\sqlScripts\\db_specs.xml logfile=dblog.txt versiontable=CCS_SchemaVersions module=APPSERVER");
+            Console.WriteLine("CreateDb.exe server=dbserver01.example dbname=VELMERIX_DB scriptsdir=.\\sqlScripts specfile=db_specs.xml logfile=dblog.txt versiontable=CCS_SchemaVersions module=APPSERVER");
 
             return -1;
         }

@@ -85,7 +85,7 @@ namespace CreateDBEngine
 
             this._createDB = createDB;
 
-            // An empty version keeps the sentinel, which forces a full apply of every schema.
+            // An empty version keeps the sentinel, so GenerateDb reads the version from the database.
             if (!string.IsNullOrEmpty(dbVersion)) {
                 _currentDatabaseVersion = dbVersion;
             }
@@ -163,6 +163,10 @@ namespace CreateDBEngine
                     {
                         _connection = new SqlConnection(_helper.GetDbConnectionString(_databasename));
                         _log.LogMessage(string.Format("Successfully obtained connection for database: {0}\n", _databasename));
+                        if (_currentDatabaseVersion.Equals(NO_DB_VERSION, StringComparison.InvariantCultureIgnoreCase))
+                        {
+                            _currentDatabaseVersion = GetDatabaseVersion();
+                        }
 
                         if (!_currentDatabaseVersion.Equals(NO_DB_VERSION, StringComparison.InvariantCultureIgnoreCase)) {
                             _log.LogMessage(string.Format("Database: {0} - version is : {1}\n", _databasename, _currentDatabaseVersion));
@@ -210,6 +214,7 @@ namespace CreateDBEngine
                         ReadAndExecute(def._nonTransactionScripts);
                     }
                     _log.LogMessage("Executed all non-transaction-based scripts successfully.\n");
+                    WriteNewDbVersion(newDbVersion);
                 }
                 catch (SqlException sqlExc)
                 {
@@ -379,8 +384,9 @@ namespace CreateDBEngine
                 else
                 {
                     _log.LogOnlyMessage(string.Format("RunDataBaseScripts(): Is database version {0} the same as data base schema version {1}\r\n", _currentDatabaseVersion, def._version));
-                    // The version that matches is itself skipped; the flag takes effect from the
-                    // next version on.
+                    // The version that matches is itself skipped, its non-transactional scripts
+                    // too; the flag takes effect from the next version on.
+                    def._nonTransactionScripts.Clear();
                     foundCurrentDataBaseVersion = def._version.Equals(_currentDatabaseVersion, StringComparison.InvariantCultureIgnoreCase);
                     
                     //if the version that db engine supports is same as that passed in, it must become new

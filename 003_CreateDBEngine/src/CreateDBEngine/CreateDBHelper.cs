@@ -308,7 +308,7 @@ namespace CreateDBEngine
                     // Both "already owner" and "already aliased" error numbers count as success.
                     if (exc.Number == Error_Code_Already_DB_Owner || exc.Number == Error_Code_Already_DB_Owner_Aliased)
                     {
-                        _log.LogMessage(string.Format("The propsed user: {0} already owns database {1}: ", databaseName, userName));
+                        _log.LogMessage(string.Format("The propsed user: {0} already owns database {1}: ", userName, databaseName));
                         return true;
                     }
                     else

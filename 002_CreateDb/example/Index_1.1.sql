@@ -1,0 +1,1 @@
+CREATE INDEX CONCURRENTLY Certificates_Subject ON Certificates (Subject)

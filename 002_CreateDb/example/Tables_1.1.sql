@@ -1,0 +1,1 @@
+ALTER TABLE Certificates ADD COLUMN Expires timestamp
