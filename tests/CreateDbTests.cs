@@ -127,11 +127,26 @@ namespace Alvovio.VELMERIX.Tests
         private class TestLog : LogWriterInterface
         {
             public readonly StringBuilder Text = new StringBuilder();
-            public void Close() { }
-            public void Open(string logfile) { }
-            public void LogMessage(string message) { Text.Append(message); }
-            public void LogOnlyMessage(string message) { Text.Append(message); }
+
             public string LogFile { get { return null; } }
+
+            public void Close()
+            {
+            }
+
+            public void Open(string logfile)
+            {
+            }
+
+            public void LogMessage(string message)
+            {
+                Text.Append(message);
+            }
+
+            public void LogOnlyMessage(string message)
+            {
+                Text.Append(message);
+            }
         }
 
         [Fact]
