@@ -1,14 +1,11 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
-using Alvovio.CCS.Cryptography;
 using Alvovio.VELMERIX.ManagementServices.CAClient;
-using Alvovio.VELMERIX.ManagementServices.CAClient.MyLogging;
-using Alvovio.VELMERIX.LocalCrypto;
+using static Alvovio.VELMERIX.ManagementServices.CAClient.MyLogging;
 using Alvovio.Logging;
 using System.Diagnostics;
 using System.IO;
-using Alvovio.VELMERIX._Shared.Cryptography;
 
 namespace Alvovio.VELMERIX.Certificates
 {

@@ -17,18 +17,6 @@ using System.IO;
 namespace Alvovio.VELMERIX.Certificates
 {
     /// <summary>
-    /// Ignore is 0, the default value, and is what ParseServiceType returns when parsing fails.
-    /// </summary>
-    public enum ServiceType
-    {
-        Ignore = 0,
-        AppServer,
-        CCSManager,
-        ManagementServices,
-        AppServerSSL
-    }
-
-    /// <summary>
     /// Provides methods to work with certificate store
     /// </summary>
     public class CertificateOperations
@@ -52,7 +40,7 @@ namespace Alvovio.VELMERIX.Certificates
         /// <returns></returns>
         public static ServiceType ParseServiceType(string str)
         {
-            // Enum.Parse also accepts numeric text, so "2" parses as CCSManager, and an undefined
+            // Enum.Parse also accepts numeric text, so "2" parses as AppServer, and an undefined
             // number such as "9" parses without error to a value outside the named members.
             ServiceType enumServiceType;
 

@@ -1,6 +1,6 @@
 using Microsoft.Win32;
 using Alvovio.VELMERIX.ManagementServices.CAClient;
-using Alvovio.VELMERIX.ManagementServices.CAClient.MyLogging;
+using static Alvovio.VELMERIX.ManagementServices.CAClient.MyLogging;
 using Alvovio.Logging;
 
 namespace Alvovio.VELMERIX.Certificates

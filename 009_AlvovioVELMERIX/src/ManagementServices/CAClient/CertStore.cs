@@ -79,7 +79,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
 
         public static string CDataTagRemove(string str)
         {
-            return Alvovio.VELMERIX.Certificates.Certificate.GetTextBetweenTags(str, CDATA_B_TAG, CDATA_E_TAG);
+            return Certificate.GetTextBetweenTags(str, CDATA_B_TAG, CDATA_E_TAG);
         }
 
         #endregion
@@ -105,7 +105,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
 
         public static byte[] GetBytesFromPEMCertString(string pemData)
         {
-            pemData = Alvovio.VELMERIX.Certificates.Certificate.ExtractPEMCertString(pemData);
+            pemData = Certificate.ExtractPEMCertString(pemData);
 
             // PEM text is ASCII. Any other character would become '?'.
             byte[] certData = System.Text.Encoding.ASCII.GetBytes(pemData);
@@ -202,7 +202,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                     {
                         certComponent.Properties["CertData"] = certData;
 
-                        string exprationDate = Alvovio.VELMERIX.Certificates.Certificate.GetExpirationFromCertFile(certFile);
+                        string exprationDate = Certificate.GetExpirationFromCertFile(certFile);
                         if (exprationDate != null)
                         {
                             certComponent.Properties["CertExpiration"] = exprationDate;
@@ -216,7 +216,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                         }
 
                         //principal name is the netbios name of the remote or local machine
-                        certComponent.Properties["PrincipleName"] = Alvovio.VELMERIX.Certificates.Certificate.getPrincipalName(rootCert, certFile);
+                        certComponent.Properties["PrincipleName"] = Certificate.getPrincipalName(rootCert, certFile);
                         certComponent.Properties["ComponentDisplayName"] = componentName;
 
                         certComponent.Properties["CertSerialNumber"] = Certificate.GetSerialNumberFromCertFile(certFile);
@@ -913,7 +913,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
 
                 if (!iComponentCert.ComponentName.StartsWith(Namespace.Certificates, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    string str = string.Format(LocalizableResources.ERROR_NOT_A_CERTIFICATE_COMPONENT, iComponentCert.ComponentName);
+                    string str = string.Format(LocalizableResources.ERROR_NOT_A_CERTIFICATE_COMPONENT, iComponentCert.ComponentName, iComponentCert.Properties["ComponentDisplayName"]);
                     throw new ApplicationException(str);
                 }
 
@@ -1152,7 +1152,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
 
                 if (!iComponentCert.ComponentName.StartsWith(Namespace.Certificates, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    string str = string.Format(LocalizableResources.ERROR_NOT_A_CERTIFICATE_COMPONENT, iComponentCert.ComponentName);
+                    string str = string.Format(LocalizableResources.ERROR_NOT_A_CERTIFICATE_COMPONENT, iComponentCert.ComponentName, iComponentCert.Properties["ComponentDisplayName"]);
                     throw new ApplicationException(str);
                 }
 

@@ -7,9 +7,6 @@ using System.Security.Principal;
 using System.Text;
 using System.Threading;
 
-using Alvovio.CCS.Common.Exceptions;
-
-using Alvovio.VELMERIX.ManagementServices.Properties;
 using Alvovio.VELMERIX.SecureStorage;
 
 using Alvovio.VELMERIX.Certificates;
@@ -20,7 +17,6 @@ using Alvovio.VELMERIX.ManagementServices.CAClient;
 using Alvovio.Logging;
 using Alvovio.Logging.Utility;
 using Alvovio.CCS.Configuration;
-using Alvovio.CCS.Common.Common;
 using Alvovio.CCS.Common.Security;
 
 namespace Alvovio.VELMERIX.ManagementServices.CAClient
