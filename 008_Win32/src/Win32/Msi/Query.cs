@@ -193,6 +193,12 @@ namespace Win32.Msi
         [DllImport("msi.dll", CharSet = CharSet.Unicode, SetLastError = true)]
         public static extern uint MsiOpenDatabaseW([In] string szDatabasePath, int szPersist, ref IntPtr phDatabase);
         /// <summary>
+        /// Closes an open database, view, record or other installation handle.
+        /// </summary>
+        /// <param name="hAny">Handle to close.</param>
+        [DllImport("msi.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+        public static extern uint MsiCloseHandle(IntPtr hAny);
+        /// <summary>
         /// Imports a file with tables formatted in tab-delimited text format.
         /// </summary>
         /// <param name="hDatabase">Database handle.</param>

@@ -302,14 +302,15 @@ namespace ZENLELIX.Core
 				// Query to return resultant view
 				//
                 hTemp = IntPtr.Zero;
-                // hTemp is set to zero before each call so that, after a failure, Reset never
-                // releases a stale handle from an earlier step.
+                // hTemp is set to zero before each call and again once its handle is wrapped, so
+                // Reset never releases a handle that a wrapper also owns.
                 retCode = Query.MsiDatabaseOpenViewW(hMSI, strQuery, ref hTemp);
 				if (retCode != 0)
 					throw new MsiQueryException(retCode, "MsiDatabaseOpenViewW failed with query: {0}", strQuery);
                 // The raw view handle is wrapped at once so that it is released by Reset or
                 // Dispose even if a later step throws.
                 hView = new MsiHandle(hTemp);
+                hTemp = IntPtr.Zero;
 
                 // The view must be executed before rows can be fetched and before column
                 // information is read. No parameter record is passed.
@@ -327,6 +328,7 @@ namespace ZENLELIX.Core
 				if (retCode != 0)
 					throw new MsiQueryException(retCode, "MsiViewGetColumnInfo (names) failed with query: {0}", strQuery);
                 hColNamesRecord = new MsiHandle(hTemp);
+                hTemp = IntPtr.Zero;
 
 
 				//
@@ -339,6 +341,7 @@ namespace ZENLELIX.Core
 				if (retCode != 0)
 					throw new MsiQueryException(retCode, "MsiViewGetColumnInfo (types) failed with query: {0}", strQuery);
                 hColTypesRecord = new MsiHandle(hTemp);
+                hTemp = IntPtr.Zero;
 
 				//
 				// Collect the results for later.
@@ -388,6 +391,7 @@ namespace ZENLELIX.Core
 			// a zero handle.
 			hRecord.Dispose();
 			hRecord = new MsiHandle( hTemp );
+			hTemp = IntPtr.Zero;
 			return retCode;
 		}
 		#endregion
@@ -546,7 +550,8 @@ namespace ZENLELIX.Core
 		#endregion
 		#region Public debugging tools...
 		/// <summary>
-		/// Formats the column names and the rows of the table as quoted, comma separated lines.
+		/// Formats the column names and the rows of the table as quoted, comma separated lines, and
+		/// writes each line to the log.
 		/// </summary>
 		/// <param name="table">the table to format</param>
 		public static void DumpTableToLog( System.Data.DataTable table )
@@ -560,6 +565,7 @@ namespace ZENLELIX.Core
 					builder.Append( ", " );
 				builder.AppendFormat("\"{0}\"", col.ColumnName);
 			}
+			Log.Verbose( "{0}", builder.ToString() );
 
 			foreach( System.Data.DataRow row in table.Rows )
 			{
@@ -573,6 +579,7 @@ namespace ZENLELIX.Core
 						builder.Append( ", " );
 					builder.AppendFormat("\"{0}\"", col);
 				}
+				Log.Verbose( "{0}", builder.ToString() );
 			}
 		}
 		#endregion
