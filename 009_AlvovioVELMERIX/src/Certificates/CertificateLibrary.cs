@@ -264,7 +264,7 @@ namespace Alvovio.VELMERIX.Certificates
         {
             using (ScopeLogger scopeLogger = new ScopeLogger(Log.Category))
             {
-                return CAModule.VerifyRequestSignature(certificateFile, configurationFile);
+                return CAModule.VerifyRequestSignature(certificateFile, configurationFile, null);
             }
         }
 
@@ -411,9 +411,9 @@ namespace Alvovio.VELMERIX.Certificates
                 }
                 else
                 {
-                    // Backslashes not followed by a quote are taken literally by the Windows
-                    // argument parser, so they are emitted unchanged.
-                    builder.Append('\\', backslashCount);
+                    // Mono splits the arguments by shell rules, where two backslashes inside
+                    // quotes give one, so these are doubled too.
+                    builder.Append('\\', backslashCount * 2);
                 }
                 builder.Append(c);
                 backslashCount = 0;

@@ -81,6 +81,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             text.AppendLine("database = " + Escape(Path.Combine(caDirectory, "index.txt")));
             text.AppendLine("serial = " + Escape(Path.Combine(caDirectory, "serial")));
             text.AppendLine("new_certs_dir = " + Escape(Path.Combine(caDirectory, "newcerts")));
+            text.AppendLine("crl = " + Escape(Path.Combine(caDirectory, "crl.pem")));
             text.AppendLine("default_days = " + _param.expirationDays);
             text.AppendLine("default_md = " + digest);
             text.AppendLine("policy = policy_anything");
