@@ -35,16 +35,18 @@ static char *serial_text(X509 *x)
 /* The serial file holds the next serial in hexadecimal; it starts at 01. */
 static int next_serial(const char *file, ASN1_INTEGER *serial)
 {
-    char line[128] = "01";
+    char line[128] = "01", *text;
     BIGNUM *bn = NULL;
-    char *text;
     FILE *f = fopen(file, "r");
-    if (f != NULL && fgets(line, sizeof line, f) == NULL)
-        line[0] = 0;
+    int ok;
     if (f != NULL)
+    {
+        if (fgets(line, sizeof line, f) == NULL)
+            line[0] = 0;
         fclose(f);
+    }
     line[strcspn(line, "\r\n")] = 0;
-    int ok = BN_hex2bn(&bn, line) && BN_to_ASN1_INTEGER(bn, serial) && BN_add_word(bn, 1) && (f = fopen(file, "w")) != NULL;
+    ok = BN_hex2bn(&bn, line) && BN_to_ASN1_INTEGER(bn, serial) && BN_add_word(bn, 1) && (f = fopen(file, "w")) != NULL;
     if (ok)
     {
         fprintf(f, "%s\n", text = BN_bn2hex(bn));
@@ -88,7 +90,10 @@ static X509 *issue(CONF *conf, X509 *issuer, EVP_PKEY *cakey, const EVP_MD *md, 
     X509V3_CTX ctx;
     int ok, i;
     if (serial != NULL && database != NULL)
-        make_parent(serial), make_parent(database);
+    {
+        make_parent(serial);
+        make_parent(database);
+    }
     ok = serial != NULL && database != NULL && X509_set_version(x, 2) && next_serial(serial, X509_get_serialNumber(x))
          && X509_set_issuer_name(x, issuer != NULL ? X509_get_subject_name(issuer) : subject) && X509_set_subject_name(x, subject)
          && X509_gmtime_adj(X509_getm_notBefore(x), 0) && X509_time_adj_ex(X509_getm_notAfter(x), conf_number(conf, ca, "default_days", 365), 0, NULL)

@@ -42,7 +42,7 @@ namespace Alvovio.VELMERIX.Certificates
         /// <param name="requestFile">name of the request file</param>
         /// <param name="password">password for the private key</param>
         /// <param name="sig_alg">Signing algo to be used for creating a certificate</param>
-        /// <returns>an integer error code or zero on success</returns>
+        /// <returns>1 on success, 0 on failure</returns>
         public static int NewRequest(string configurationFile, string keyFile, string requestFile, string password, string sig_alg)
         {
             using (ScopeLogger scopeLogger = new ScopeLogger(Log.Category))
