@@ -10,9 +10,13 @@ using Alvovio.VELMERIX.ManagementServices.CAClient;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using Alvovio.CCS.Common.Certificate;
-using System.ComponentModel;
+using System.Security.Cryptography;
 using System.Security.Cryptography.Pkcs;
 using System.IO;
+using Org.BouncyCastle.Asn1.Pkcs;
+using Org.BouncyCastle.Crypto.Parameters;
+using Org.BouncyCastle.Pkcs;
+using Org.BouncyCastle.Security;
 
 namespace Alvovio.VELMERIX.Certificates
 {
@@ -128,58 +132,24 @@ namespace Alvovio.VELMERIX.Certificates
 
         #region member methods
 
-        public static void DeletePrivateKeyContainer(IntPtr hCertificateContext, bool throwException)
+        public static void DeletePrivateKeyContainer(X509Certificate2 certificate, bool throwException)
         {
             ScopeLogger logger = new ScopeLogger(Logger.Category);
 
             try
             {
-                uint cbData = 0;
+                // The key provider info of the certificate: the key container of its private key,
+                // with the container's provider and type.
+                CspKeyContainerInfo keyProvInfo = ((ICspAsymmetricAlgorithm)certificate.PrivateKey).CspKeyContainerInfo;
 
-                // This first call passes no buffer and only gets the size of the key provider info
-                // into cbData.
-                if (!CryptoAPIs.CertGetCertificateContextProperty(hCertificateContext, PKCS.CERT_KEY_PROV_INFO_PROP_ID, IntPtr.Zero, ref cbData))
-                {
-                    Win32Exception exc = new Win32Exception();
-
-                    Logger.Error(exc, "CertGetCertificateContextProperty(1) returned with error.");
-                    throw exc;
-                }
-
-                // The second call below must get the same cbData the first call reported, or it
-                // fails for lack of space.
-                IntPtr hKeyProvInfoData = Marshal.AllocHGlobal((int)cbData);
-
-                try
-                {
-                    if (!CryptoAPIs.CertGetCertificateContextProperty(hCertificateContext, PKCS.CERT_KEY_PROV_INFO_PROP_ID, hKeyProvInfoData, ref cbData))
-                    {
-                        Win32Exception exc = new Win32Exception();
-
-                        Logger.Error(exc, "CertGetCertificateContextProperty(2) returned with error.");
-                        throw exc;
-                    }
-
-                    // The structure is read before the buffer is freed in the finally block,
-                    // because its string fields point into that buffer.
-                    var keyProvInfo = (PKCS.CRYPT_KEY_PROV_INFO)Marshal.PtrToStructure(hKeyProvInfoData, typeof(PKCS.CRYPT_KEY_PROV_INFO));
-
-                    DeleteKeyContainer(keyProvInfo.pwszContainerName, keyProvInfo.pwszProvName, keyProvInfo.dwProvType, throwException);
-                }
-                finally
-                {
-                    if (IntPtr.Zero != hKeyProvInfoData)
-                    {
-                        Marshal.FreeHGlobal(hKeyProvInfoData);
-                    }
-                }
+                DeleteKeyContainer(keyProvInfo.KeyContainerName, keyProvInfo.ProviderName, (uint)keyProvInfo.ProviderType, throwException);
             }
             catch (Exception ex)
             {
                 Logger.Error(ex, "Error occurred while deleting private key container.");
 
-                // When throwException is false, every failure, including a certificate with no key
-                // provider info, is only logged.
+                // When throwException is false, every failure, including a certificate with no
+                // private key, is only logged.
                 if (throwException)
                 {
                     throw;
@@ -218,29 +188,14 @@ namespace Alvovio.VELMERIX.Certificates
                         throw new ArgumentOutOfRangeException("ProviderType");
                     }
 
-                    uint hCryptProvider = 0;
-
-                    // With CRYPT_DELETEKEYSET no usable handle comes back, so nothing is released
-                    // afterwards. CRYPT_MACHINE_KEYSET limits the deletion to machine key
-                    // containers, such as those created by the PKCS#12 import below.
-                    if (!CryptoAPIs.CryptAcquireContext(
-                                ref hCryptProvider,
-                                containerName,
-                                providerName,
-                                providerType,
-                                0x00000010 |    // CRYPT_DELETEKEYSET
-                                0x00000020))    // CRYPT_MACHINE_KEYSET
-                    {
-                        Win32Exception exc = new Win32Exception();
-
-                        Logger.Error(exc, "CertGetCertificateContextProperty(1) returned with error.");
-                        throw exc;
-                    }
-
-                    if (0 != hCryptProvider)
-                    {
-                        Logger.Warning(@"CryptAcquireContext returned value for hCryptProvider.");
-                    }
+                    // As CRYPT_DELETEKEYSET with CRYPT_MACHINE_KEYSET: only an existing machine key
+                    // container is opened, and it is deleted when the provider is cleared without
+                    // keeping its key.
+                    CspParameters cspParameters = new CspParameters((int)providerType, providerName, containerName);
+                    cspParameters.Flags = CspProviderFlags.UseMachineKeyStore | CspProviderFlags.UseExistingKey;
+                    RSACryptoServiceProvider provider = new RSACryptoServiceProvider(cspParameters);
+                    provider.PersistKeyInCsp = false;
+                    provider.Clear();
                 }
                 catch (Exception ex)
                 {
@@ -359,59 +314,40 @@ namespace Alvovio.VELMERIX.Certificates
                 throw new ArgumentException(@"certificateBytes cannot be null or empty.");
             }
 
-            // This is an iterator. The unmanaged buffer and the store stay allocated until
-            // enumeration ends or the enumerator is disposed, and only then does the finally block
-            // run.
-            var hStore = IntPtr.Zero;
-            var cdb = new PKCS.CRYPT_DATA_BLOB();
-
+            // This check runs before the import so that non-PFX data gets a specific error
+            // rather than a generic failure.
             try
             {
-                cdb.cbData = certificateBytes.Length;
-                cdb.pbData = Marshal.AllocHGlobal(certificateBytes.Length);
-                Marshal.Copy(certificateBytes, 0, cdb.pbData, certificateBytes.Length);
-
-                // This check runs before the import so that non-PFX data gets a specific error
-                // rather than a generic Win32 failure.
-                if (!PKCS.PFXIsPFXBlob(ref cdb))
-                {
-                    var error = String.Format(MgtServicesResources.INVALID_PFX_BLOB, string.Empty);
-                    Logger.Error("{0}", error);
-                    throw new ApplicationException(error);
-                }
-
-                // Private keys are imported as exportable into machine key containers.
-                // DeletePrivateKeyContainer can remove those containers later.
-                hStore = PKCS.PFXImportCertStore(ref cdb, password,
-                    0x00000001 |    // CRYPT_EXPORTABLE
-                    0x00000020);    // CRYPT_MACHINE_KEYSET
-
-                if (IntPtr.Zero == hStore)
-                {
-                    Win32Exception win32Exc = new Win32Exception();
-
-                    Logger.Error(win32Exc, @"PFXImportCertStore failed");
-                    throw win32Exc;
-                }
-
-                IntPtr ctx = IntPtr.Zero;
-                // Each call passes the previous context back so that the enumeration can advance.
-                // It stops when IntPtr.Zero is returned.
-                ctx = PKCS.CertEnumCertificatesInStore(hStore, ctx);
-                while (IntPtr.Zero != ctx)
-                {
-                    yield return new X509Certificate2(ctx);                   
-                    ctx = PKCS.CertEnumCertificatesInStore(hStore, ctx);
-                }
+                Pfx.GetInstance(certificateBytes);
             }
-            finally
+            catch (Exception)
             {
-                // FreeHGlobal on IntPtr.Zero does nothing, so this is also correct when the
-                // allocation above never happened.
-                Marshal.FreeHGlobal(cdb.pbData);
-                if (IntPtr.Zero != hStore)
+                var error = String.Format(MgtServicesResources.INVALID_PFX_BLOB, string.Empty);
+                Logger.Error("{0}", error);
+                throw new ApplicationException(error);
+            }
+
+            // Every certificate of the file: each key entry's certificate, with its private key
+            // (exportable), then the chain the file holds for it, and the other certificates the
+            // file names. A wrong password throws here.
+            Pkcs12Store store = new Pkcs12StoreBuilder().Build();
+            store.Load(new MemoryStream(certificateBytes), password.ToCharArray());
+
+            HashSet<string> thumbprints = new HashSet<string>();
+            foreach (string alias in store.Aliases)
+            {
+                X509CertificateEntry[] entries = store.IsKeyEntry(alias) ? store.GetCertificateChain(alias) : new[] { store.GetCertificate(alias) };
+                for (int i = 0; i < entries.Length; i++)
                 {
-                    Marshal.FreeHGlobal(hStore);
+                    X509Certificate2 cert = new X509Certificate2(entries[i].Certificate.GetEncoded());
+                    if (0 == i && store.IsKeyEntry(alias))
+                    {
+                        cert = cert.CopyWithPrivateKey(DotNetUtilities.ToRSA((RsaPrivateCrtKeyParameters)store.GetKey(alias).Key));
+                    }
+                    if (thumbprints.Add(cert.Thumbprint))
+                    {
+                        yield return cert;
+                    }
                 }
             }
         }

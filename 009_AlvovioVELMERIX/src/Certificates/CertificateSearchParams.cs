@@ -91,12 +91,31 @@ namespace Alvovio.VELMERIX.Certificates
 
                 if (certCollection.Count > 0 && !String.IsNullOrEmpty(searchParams.Thumbprint))
                 {
-                    // The thumbprint is compared as hex text. No other field is filtered.
+                    // The thumbprint is compared as hex text.
                     certCollection = certCollection.Find(X509FindType.FindByThumbprint, searchParams.Thumbprint, false);
 
                     CAClient.MyLogging.Log.Message(
                         "Certificate collection filtered by certificate thumbprint [{0}] : {1}",
                         searchParams.Thumbprint,
+                        certCollection.Count);
+                }
+
+                if (certCollection.Count > 0 && !String.IsNullOrEmpty(searchParams.PublicKey))
+                {
+                    // The public key is compared as hex text, without regard to case.
+                    X509Certificate2Collection found = new X509Certificate2Collection();
+                    foreach (X509Certificate2 cert in certCollection)
+                    {
+                        if (String.Equals(cert.GetPublicKeyString(), searchParams.PublicKey, StringComparison.OrdinalIgnoreCase))
+                        {
+                            found.Add(cert);
+                        }
+                    }
+                    certCollection = found;
+
+                    CAClient.MyLogging.Log.Message(
+                        "Certificate collection filtered by certificate public key [{0}] : {1}",
+                        searchParams.PublicKey,
                         certCollection.Count);
                 }
 

@@ -1,10 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Alvovio.Logging;
+using MX = Mono.Security.X509;
 
 namespace Alvovio.VELMERIX.ManagementServices.CAClient
 {
@@ -151,7 +153,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             }
 
             byte[] crlData = ReadFileAsBytes(crlfile);
-            // An empty file is rejected before native code sees a zero-length buffer.
+            // An empty file is rejected before the parser sees a zero-length buffer.
             if (crlData == null || crlData.Length == 0)
             {
                 return false;
@@ -168,62 +170,38 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         public static bool InstallCRLData(Byte[] crlData, UInt32 encoding)
         {
             bool result = false;
-            IntPtr pCRLContext = IntPtr.Zero;
             try
             {
-               
-                // A parse failure returns IntPtr.Zero, and the cause is read from
-                // GetLastWin32Error because SetLastError is true on the import.
-                pCRLContext = CertCreateCRLContext(encoding, crlData, (UInt32) crlData.Length);
+                // Data that is not a DER-encoded CRL throws here, and the catch below turns that
+                // into false.
+                MX.X509Crl crl = new MX.X509Crl(crlData);
 
-                if (pCRLContext != IntPtr.Zero)
+                /*Open the local machine Disallowed store that holds CRLs */
+                // Writing to a LocalMachine store needs administrative rights; without them
+                // Import throws, and the catch turns that into false.
+                MX.X509Store m_x509CrlStore = MX.X509StoreManager.LocalMachine.Open(StoreName.Disallowed.ToString(), true);
+
+                // As CERT_STORE_ADD_NEWER: the add fails when an equal or newer CRL from the same
+                // issuer is already in the store, and an older one is replaced.
+                MX.X509Crl existing = m_x509CrlStore.Crls.Cast<MX.X509Crl>().FirstOrDefault(c => c.IssuerName == crl.IssuerName);
+                result = (existing == null) || (existing.ThisUpdate < crl.ThisUpdate);
+                if (result)
                 {
-                    /*Open the local machine Disallowed store that holds CRLs */
-                    X509Store m_x509CrlStore = new X509Store(StoreName.Disallowed, StoreLocation.LocalMachine);
-                    // ReadWrite on a LocalMachine store needs administrative rights; without them
-                    // Open throws, and the outer catch turns that into false.
-                    m_x509CrlStore.Open(OpenFlags.ReadWrite);
-                    try
+                    if (existing != null)
                     {
-                        IntPtr pStoreContext = pCRLContext;
-                        uint dwAddDisposition = CERT_STORE_ADD_NEWER;
-                        // The store adds its own copy and does not take ownership of the context,
-                        // so this code still has to free pCRLContext afterwards.
-                        result = CertAddCRLContextToStore(
-                               m_x509CrlStore.StoreHandle, //IntPtr hCertStore,
-                               pStoreContext, //IntPtr pCrlContext
-                               dwAddDisposition, //uint dwAddDisposition
-                               IntPtr.Zero);  //pointer to a context                        
-                        if (!result)
-                        {
-                            // Must be read straight after the failing call, before any other
-                            // P/Invoke can overwrite the last error.
-                            int err = Marshal.GetLastWin32Error();
-                            MyLogging.Log.Error("CRLContext.LoadInstallCRL failed with WIN32 error code: {0}", err);
-                        }
-                    } finally {
-                        // The store is closed before the context is freed in the outer finally.
-                        m_x509CrlStore.Close();
+                        m_x509CrlStore.Remove(existing);
                     }
-                  
+                    m_x509CrlStore.Import(crl);
                 }
                 else
                 {
-                    int error = Marshal.GetLastWin32Error();
-                    MyLogging.Log.Error("CRL.InstallCRLData - CertCreateCRLCOntext failed: {0}", error);
+                    MyLogging.Log.Error("CRLContext.LoadInstallCRL failed: the store holds a CRL of [{0}] updated [{1}], not older than this one",
+                        crl.IssuerName, existing.ThisUpdate);
                 }
             }
             catch (Exception e) 
             {
                 MyLogging.Log.Error(e, "CRL.InstallCRLData - failed");
-
-            } finally {
-                if (pCRLContext != IntPtr.Zero)
-                {
-                    // Releases the one reference made by CertCreateCRLContext; this runs on
-                    // success, on failure and on exceptions alike.
-                    CertFreeCRLContext(pCRLContext);
-                }
             }
             // True only when the CRL was actually added to the store.
             return result;

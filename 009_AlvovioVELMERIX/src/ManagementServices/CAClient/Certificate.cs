@@ -363,10 +363,9 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         {
             using (new ScopeLogger(MyLogging.LogDebug.Category))
             {
-                X509Certificate2 cert2 = new X509Certificate2();
                 try
                 {
-                    cert2.Import(cert, password, X509KeyStorageFlags.Exportable);
+                    X509Certificate2 cert2 = new X509Certificate2(cert, password, X509KeyStorageFlags.Exportable);
                     return InstallMyCertificate(cert2);
                 }
                 catch (Exception ex)
@@ -409,8 +408,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                     byte[] pkcs12 = GetCertFromPEMBytes(pemBytes);
                     // get a .NET cert opbject from the PKCS 12
                     //
-                    X509Certificate2 cert = new X509Certificate2();
-                    cert.Import(pkcs12);
+                    X509Certificate2 cert = new X509Certificate2(pkcs12);
                     // Now install the .NET cert in the Cert Store
                     //
                     return InstallMyCertificate(cert);
@@ -472,8 +470,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                     }
                     else
                     {
-                        X509Certificate2 z509 = new X509Certificate2();
-                        z509.Import(cert);
+                        X509Certificate2 z509 = new X509Certificate2(cert);
                         return InstallCACertificate(z509);
                     }
                 }
@@ -496,8 +493,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                     byte[] pkcs12 = GetCertFromPEMBytes(pemBytes);
                     // get a .NET cert opbject from the PKCS 12
                     //
-                    X509Certificate2 z509 = new X509Certificate2();
-                    z509.Import(pkcs12);
+                    X509Certificate2 z509 = new X509Certificate2(pkcs12);
                     // Now install the .NET cert in the Cert Store
                     //
                     return InstallCACertificate(z509);
@@ -717,8 +713,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         {
             try
             {
-                X509Certificate2 dotNetCert = new X509Certificate2();
-                dotNetCert.Import(clientCert);
+                X509Certificate2 dotNetCert = new X509Certificate2(clientCert);
 
                 string principle = dotNetCert.GetNameInfo(X509NameType.DnsName, false);
                 Log.Message("getPrincipalName returned SPN: {0}", principle);

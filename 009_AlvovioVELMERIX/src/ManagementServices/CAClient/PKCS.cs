@@ -95,48 +95,6 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                 IntPtr hCertCntxt);
         #endregion
 
-        #region key container imports
-
-        /* Property of a certificate context that holds its CRYPT_KEY_PROV_INFO */
-        public const uint CERT_KEY_PROV_INFO_PROP_ID = 2;
-
-        /* Where a certificate's private key is kept: the key container, its provider and type */
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-        public struct CRYPT_KEY_PROV_INFO
-        {
-            [MarshalAs(UnmanagedType.LPWStr)]
-            public string pwszContainerName;
-            [MarshalAs(UnmanagedType.LPWStr)]
-            public string pwszProvName;
-            public uint dwProvType;
-            public uint dwFlags;
-            public uint cProvParam;
-            public IntPtr rgProvParam;
-            public uint dwKeySpec;
-        }
-
-        /* Copies a property of a certificate context into pvData; with pvData NULL only its size
-         * is returned in pcbData.
-        */
-        [DllImport("Crypt32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-        public static extern bool
-            CertGetCertificateContextProperty(
-                IntPtr pCertContext,
-                uint dwPropId,
-                IntPtr pvData,
-                ref uint pcbData);
-
-        /* Opens, or with CRYPT_DELETEKEYSET deletes, a key container of a provider */
-        [DllImport("advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-        public static extern bool
-            CryptAcquireContext(
-                ref uint hProv,
-                string pszContainer,
-                string pszProvider,
-                uint dwProvType,
-                uint dwFlags);
-        #endregion
-
         #region helpers
 
         /* Reads a whole file as an array of bytes

@@ -65,15 +65,12 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             // Logs entry and exit for the whole install, whether it returns true or false.
             using (new ScopeLogger(MyLogging.LogDebug.Category))
             {
-                X509Certificate2 tmpCertificate = new X509Certificate2();
-                // NOTE: Not using "X509Certificate2 tmpCertificate = new X509Certificate2(cert, password, X509KeyStorageFlags.Exportable);"
-                // because that will not include the root cert in the chain, the Import method will.
                 try
                 {
                     // Exportable lets the imported private key be exported again later. A bad
                     // path, a wrong password or a bad PFX throws, and the catch below turns that
                     // into false.
-                    tmpCertificate.Import(cert, password, X509KeyStorageFlags.Exportable);
+                    X509Certificate2 tmpCertificate = new X509Certificate2(cert, password, X509KeyStorageFlags.Exportable);
 
                     // Opening this named store with ReadWrite in LocalMachine creates it if it is
                     // missing, and doing so needs administrative rights.
