@@ -1,8 +1,8 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using System.ComponentModel;
-using Alvovio.VELMERIX.ManagementServices.LocalInstall.Common;
 
 namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
 {
@@ -106,6 +106,11 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         private IntPtr hContext = IntPtr.Zero;
 
         /// <summary>
+        /// The CRL read from a file, DER-encoded.
+        /// </summary>
+        private byte[] crlData;
+
+        /// <summary>
         /// Create a copy of the CRL Context from an existing CRL Context.
         /// </summary>
         /// <param name="Context">Existing CRL Context</param>
@@ -120,46 +125,22 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         /// Create the CRL Context from a CRL file.
         /// </summary>
         /// <param name="crlFileName">CRL File to create Context from</param>
-        public unsafe CRLContext(string crlFileName)
+        public CRLContext(string crlFileName)
         {
-            // Pin the filename.
-            GCHandle PinnedInfo = GCHandle.Alloc(crlFileName, GCHandleType.Pinned);
-
-            // The finally unpins the filename even if the query throws.
+            // Pull the CRL from the file: binary, or Base64 (PEM) with or without its tags. A
+            // failure is recorded in LastErrorCode, which callers must check before using the CRL.
             try
             {
-                // Setup variables to get the CRL Context.
-                IntPtr ObjectContext = IntPtr.Zero;
-                uint cbBuffer = 0;
-
-                // Pull the CRL from the file.
-                bool Result = CryptoAPI.CryptQueryObject(
-                    CERT_QUERY_OBJECT_FILE, // dwObjectType
-                    PinnedInfo.AddrOfPinnedObject(), // pvObject file name
-                    CERT_QUERY_CONTENT_FLAG_CRL, // dwExpectedContentTypeFlags
-                    CERT_QUERY_FORMAT_FLAG_ALL, // dwExpectedFormatTypeFlags
-                    0, // dwFlags
-                    IntPtr.Zero, // pdwMsgAndCertEncodingType
-                    new IntPtr(&cbBuffer), // pdwContentType
-                    IntPtr.Zero, // pdwFormatType
-                    IntPtr.Zero, // phCertStore
-                    IntPtr.Zero, // phMsg
-                    new IntPtr(&ObjectContext)); // ppvContext
-
-                // On failure ObjectContext stays zero, so hContext is zero and callers must check
-                // LastErrorCode before using the context.
-                if (!Result)
+                crlData = File.ReadAllBytes(crlFileName);
+                if (crlData.Length > 0 && crlData[0] != 0x30)
                 {
-                    LastErrorCode = Marshal.GetLastWin32Error();
+                    crlData = Convert.FromBase64String(CAClient.Certificate.GetTextBetweenTags(
+                        System.Text.Encoding.ASCII.GetString(crlData), "-----BEGIN X509 CRL-----", "-----END X509 CRL-----"));
                 }
-
-                // Store the context
-                hContext = ObjectContext;
             }
-            finally
+            catch (Exception e)
             {
-                // Done with marshling, free memory.
-                PinnedInfo.Free();
+                LastErrorCode = Marshal.GetHRForException(e);
             }
         }
 
@@ -182,15 +163,15 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         }
 
         /// <summary>
-        /// Add the CRL to a Certificate Store.
+        /// Add the CRL to a Certificate Store. Mono keeps CRLs in store files of its own: the CRL
+        /// goes to the machine's Disallowed store there, as CERT_STORE_ADD_NEWER adds it.
         /// </summary>
         /// <param name="Store">Certificate Store to update.</param>
         /// <param name="AddDisposition">How to update the certificate store.</param>
         /// <returns>T/F if the CRL was added to the store.</returns>
         public bool AddToStore(X509Store Store, uint AddDisposition)
         {
-            // Passing zero asks for no store copy, so there is nothing extra to free.
-            return CertAddCRLContextToStore(Store.StoreHandle, hContext, AddDisposition, IntPtr.Zero);
+            return CAClient.CRL.InstallCRLData(crlData, X509_ASN_ENCODING);
         }
 
         /// <summary>

@@ -8,27 +8,24 @@ using System.Security.AccessControl;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Permissions;
 using System.Security.Principal;
-using System.ServiceProcess;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 
 using Alvovio.CCS.Common.Certificate;
-using Alvovio.CCS.Common.Security.Principal;
 using Alvovio.CCS.Configuration;
-using Alvovio.CCS.Configuration.ComponentXML;
 using Alvovio.VELMERIX.Certificates;
 using Alvovio.VELMERIX.Certificates.Exceptions;
-using Alvovio.VELMERIX.ExtendedAccount;
-using Alvovio.VELMERIX.ExtendedAccount.Exceptions;
 using Alvovio.VELMERIX.ManagementServices.CAClient;
 using Alvovio.VELMERIX.ManagementServices.LocalInstall.Resources;
 using Alvovio.Logging;
 using Alvovio.Logging.Utility;
 using Alvovio.Resources;
 
+using RSA = System.Security.Cryptography.RSA;
 using Win32Exception = System.ComponentModel.Win32Exception;
+using MX = Mono.Security.X509;
 
 namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
 {
@@ -177,10 +174,10 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 // For EncryptionManagementService, the console's own config also receives the
                 // certificate details. The result of that write is ignored, and only the write to
                 // the service's own config decides success.
-                if (reqType == ServiceType.EncryptionManagementService)
+                if (reqType == ServiceType.ManagementServices)
                 {
                     string VRTGAgentConfigFile;
-                    VRTGAgentConfigFile = installPath + "\\Certificate Management Console\\Alvovio.VELMERIX.ManagementServices.exe.config";
+                    VRTGAgentConfigFile = Path.Combine(installPath, "Certificate Management Console", "Alvovio.VELMERIX.ManagementServices.exe.config");
                     UpdateAppConfigSettings(subject, storeCertSerial, storeCertThumb, VRTGAgentConfigFile, reqType);
                 }
 
@@ -200,9 +197,9 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         private static string ComponentFromCertSubject(string subject)
         {
             const string componentsAsCN = "CN=";
-            // The component is the text between the first "CN=" and the next comma. For
-            // "CN=DPS.HOST-1,OU=x" this gives "DPS.HOST-1". A subject with no CN or no comma after
-            // it is returned whole.
+            // The component is the text between the first "CN=" and the next comma, or the end.
+            // For "CN=DPS.HOST-1,OU=x" this gives "DPS.HOST-1". A subject with no CN is returned
+            // whole.
             int startIndex = subject.IndexOf(componentsAsCN);
 
            if (startIndex >= 0)
@@ -210,7 +207,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 startIndex += componentsAsCN.Length;
 
                 const char componentDelimiter = ',';
-                int endIndex = subject.IndexOf(componentDelimiter, startIndex);
+                int endIndex = (subject + componentDelimiter).IndexOf(componentDelimiter, startIndex);
 
                 if (endIndex >= 0)
                 {
@@ -319,7 +316,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 // that case the failure is logged as a warning. For every other type, or when the
                 // file exists, it is logged as an error. The method still returns false either
                 // way.
-                if(serviceType == ServiceType.EncryptionManagementService)
+                if(serviceType == ServiceType.ManagementServices)
                 {
                     fileExists = File.Exists(appFile);
                 }
@@ -346,7 +343,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         /// machine. For a file, the expected form is Component.Host.rest, as in
         /// "DPS.HOST.domain.p12": the prefix plus one period is skipped and the host runs to the
         /// last period. For a subject it is "CN=Component.Host-…,", and the host runs to the first
-        /// comma. CertStore requests skip every check.
+        /// comma, or to its end. Ignore (CertStore) requests skip every check.
         /// </summary>
         private static bool checkHostandComponent(string name, ServiceType reqType, out string errMsg)
         {
@@ -355,7 +352,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
             int length = 0;
             CheckType ChkType = CheckType.File;
 
-            if (reqType == ServiceType.CertStore)
+            if (reqType == ServiceType.Ignore)
             {
                 success = true;
                 errMsg = String.Empty;
@@ -376,19 +373,19 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
             }
             else
             {
-                index = (name.LastIndexOf("\\") + 1);
+                index = (name.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                 length = name.Length - index;
                 name = name.Substring(index, length);
             }
 
             bool componentMatch = false;
-            if (reqType == ServiceType.DPS && name.StartsWith(ServiceType.DPS.ToString(), StringComparison.InvariantCultureIgnoreCase))
+            if (reqType == ServiceType.CCSManager && name.StartsWith(ServiceType.CCSManager.ToString(), StringComparison.InvariantCultureIgnoreCase))
             {
-                // A length of 3 for "DPS" gives index 4, the first character after "DPS.".
-                index = (ServiceType.DPS.ToString()).Length + 1;// +1 because of the period.
+                // "CCSManager" gives index 11, the first character after "CCSManager.".
+                index = (ServiceType.CCSManager.ToString()).Length + 1;// +1 because of the period.
                 componentMatch = true;
             }
-            else if (reqType == ServiceType.DPS && name.StartsWith(MgtServicesResources.DPS, StringComparison.InvariantCultureIgnoreCase))
+            else if (reqType == ServiceType.CCSManager && name.StartsWith(MgtServicesResources.DPS, StringComparison.InvariantCultureIgnoreCase))
             {
                 index = (MgtServicesResources.DPS).Length + 1;
                 componentMatch = true;
@@ -398,14 +395,14 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 index = (ServiceType.AppServer.ToString()).Length + 1;// +1 because of the period.
                 componentMatch = true;
             }
-            else if (reqType == ServiceType.VELMERIX && name.StartsWith(ServiceType.VELMERIX.ToString(), StringComparison.InvariantCultureIgnoreCase))
+            else if (reqType == ServiceType.WebServices && name.StartsWith(ServiceType.WebServices.ToString(), StringComparison.InvariantCultureIgnoreCase))
             {
-                index = (ServiceType.VELMERIX.ToString()).Length + 1;// +1 because of the period.
+                index = (ServiceType.WebServices.ToString()).Length + 1;// +1 because of the period.
                 componentMatch = true;
             }
-            else if (reqType == ServiceType.EncryptionManagementService && name.StartsWith(ServiceType.EncryptionManagementService.ToString(), StringComparison.InvariantCultureIgnoreCase))
+            else if (reqType == ServiceType.ManagementServices && name.StartsWith(ServiceType.ManagementServices.ToString(), StringComparison.InvariantCultureIgnoreCase))
             {
-                index = (ServiceType.EncryptionManagementService.ToString()).Length + 1;// +1 because of the period.
+                index = (ServiceType.ManagementServices.ToString()).Length + 1;// +1 because of the period.
                 componentMatch = true;
             }
             else if (reqType == ServiceType.AppServerSSL)
@@ -438,15 +435,13 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
             {
                 // In "DPS.HOST.domain.p12", LastIndexOf('.') is 15 and index is 4, so the length
                 // is 11 and the result is "HOST.domain". A file name with only one period after
-                // the prefix gives a negative length, which makes Substring throw.
-                length = name.LastIndexOf(".") - index;
+                // the prefix names no host: the empty name matches no machine.
+                length = Math.Max(name.LastIndexOf(".") - index, 0);
             }
             else
             {
-                // With no comma in the subject, IndexOf returns -1 and the negative length makes
-                // Substring throw ArgumentOutOfRangeException. This method does not catch that
-                // exception.
-                length = name.IndexOf(",") - index;
+                // With no comma in the subject, the host runs to its end.
+                length = (name + ",").IndexOf(",") - index;
             }
             string netBiosName = name.Substring(index, length);
 
@@ -569,8 +564,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                             path, reqType, installPath, sslPort);
             List<string> textList = new List<string>();
 
-            IntPtr store = IntPtr.Zero;
-            IntPtr context = IntPtr.Zero;
+            List<X509Certificate2> store;
 
             if (!File.Exists(path))
             {
@@ -599,56 +593,31 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 throw new ApplicationException(error);
             }
 
-            CRYPT_DATA_BLOB der = new CRYPT_DATA_BLOB();
-            der.cbData = buf.Length;
-            der.pbData = Marshal.AllocHGlobal(buf.Length);
-
-            try
+            // validate blob is a valid pfx file, if not return failed
+            if (X509Certificate2.GetCertContentType(buf) != X509ContentType.Pfx)
             {
-                Marshal.Copy(buf, 0, der.pbData, buf.Length);
-
-                // validate blob is a valid pfx file, if not return failed
-                if (!PFXIsPFXBlob(ref der))
-                {
-                    string error = string.Format(MgtServicesResources.INVALID_PFX_BLOB, path);
-                    Log.Error("{0}", error);
-                    throw new ApplicationException(error);
-                }
-
-                // Let crypto32.dll create a certstore within memory from the pfx blob, so we can use .net 
-                // functions to install the cert from the pkcs12 file. NOTE: with a null CertStore, we do not 
-                // receive error messages if the passwd is not correct.
-                store = PFXImportCertStore(
-                    ref der,
-                    passwd,
-                    CRYPT_EXPORTABLE |
-                    CRYPT_MACHINE_KEYSET);
-
-                if (IntPtr.Zero == store)
-                {
-                    Win32Exception exception = new Win32Exception();
-                    Log.Error(exception, "LoadInstallPKCS12FileInternal - PFXImportCertStore failed");
-                    throw exception;
-                }
-            }
-            finally
-            {
-                // The native blob is freed before the returned store is used. This relies on
-                // PFXImportCertStore having copied what it needs from pbData, and the loop below
-                // never touches der again.
-                Marshal.FreeHGlobal(der.pbData);
+                string error = string.Format(MgtServicesResources.INVALID_PFX_BLOB, path);
+                Log.Error("{0}", error);
+                throw new ApplicationException(error);
             }
 
             try
             {
-                // CertEnumCertificatesInStore takes the previous context and returns the next one,
-                // so feeding context back in walks every certificate in the imported store. A zero
-                // return ends the loop. Each X509Certificate2 built from a context works from that
-                // context, so the context variable must only be advanced by this call.
-                while ((context = CertEnumCertificatesInStore(store, context)) != IntPtr.Zero)
-                {
-                    X509Certificate2 cert = new X509Certificate2(context);
+                // Every certificate of the file, read as the certificate library reads a PKCS#12
+                // file: the keyed one with its private key (exportable), then its chain. A wrong
+                // password throws.
+                store = new List<X509Certificate2>(CertificateOperations.GetCertificatesFromPKCS12File(buf, passwd));
+            }
+            catch (Exception exception)
+            {
+                Log.Error(exception, "LoadInstallPKCS12FileInternal - reading the PKCS#12 file failed");
+                throw;
+            }
 
+            try
+            {
+                foreach (X509Certificate2 cert in store)
+                {
                     // The CA root found in the PKCS#12 file goes to the machine Root store and
                     // skips the private key, host and app.config checks below, because it has no
                     // key and carries no component name. The match is a case-sensitive prefix on
@@ -687,7 +656,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                         // Clean up the private key that we imported since it won't be cleaned up later at the end of this routine */
                         if (cert.HasPrivateKey)
                         {
-                            CertificateOperations.DeletePrivateKeyContainer(cert.Handle, false);
+                            CertificateOperations.DeletePrivateKeyContainer(cert, false);
                         }
                         throw new ApplicationException(errMsg);
                     }
@@ -697,7 +666,9 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
 
                     try
                     {
-                        X509Certificate2Collection certs = sC.Certificates;
+                        // A copy, as Windows hands out; Mono's is the store's own list, which
+                        // Remove below changes.
+                        X509Certificate2Collection certs = new X509Certificate2Collection(sC.Certificates);
                         foreach (X509Certificate2 tmp in certs)
                         {
                             // An entry counts as a duplicate only when subject, serial and
@@ -725,7 +696,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                                     {
                                         Log.Message("LoadInstallPKCS12FileInternal: Deleting the certificate [{0}] private key", 
                                                     new CertificateLogHelper(tmp));
-                                        CertificateOperations.DeletePrivateKeyContainer(tmp.Handle, false);
+                                        CertificateOperations.DeletePrivateKeyContainer(tmp, false);
                                     }
                                 }
                                 catch (Exception e)
@@ -737,7 +708,11 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                             }
                         }                    
                         
-                        sC.Add(cert);
+                        // Mono's X509Store.Add keeps no private key; its own store keeps the
+                        // certificate's key in a machine key container that goes with it.
+                        MX.X509Certificate monoCert = new MX.X509Certificate(cert.RawData);
+                        monoCert.RSA = (RSA)cert.PrivateKey;
+                        MX.X509StoreManager.LocalMachine.Open(sC.Name, true).Import(monoCert);
                     }
                     finally
                     {
@@ -838,8 +813,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         /// <returns>True if check successfully, otherwise false</returns>
         public static bool CheckPKCS12File(string path, string passwd, ServiceType reqType, out string status)
         {
-            IntPtr store = IntPtr.Zero;
-            IntPtr context = IntPtr.Zero;
+            List<X509Certificate2> store;
 
             if (!File.Exists(path))
             {
@@ -865,49 +839,32 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 return false;
             }
 
-            CRYPT_DATA_BLOB der = new CRYPT_DATA_BLOB();
-            der.cbData = buf.Length;
-            der.pbData = Marshal.AllocHGlobal(buf.Length);
-            try
+            // validate blob is a valid pfx file, if not return failed
+            if (X509Certificate2.GetCertContentType(buf) != X509ContentType.Pfx)
             {
-                Marshal.Copy(buf, 0, der.pbData, buf.Length);
-
-                // validate blob is a valid pfx file, if not return failed
-                if (!PFXIsPFXBlob(ref der))
-                {
-                    string error = string.Format(MgtServicesResources.INVALID_PFX_BLOB, path);
-                    Log.Error("{0}", error);
-                    status = error;
-                    return false;
-                }
-
-                // Let crypto32.dll create a certstore within memory from the pfx blob, so we can use .net 
-                // functions to install the cert from the pkcs12 file. NOTE: with a null CertStore, we do not 
-                // receive error messages if the passwd is not correct.
-                store = PFXImportCertStore(
-                    ref der,
-                    passwd,
-                    CRYPT_EXPORTABLE |
-                    CRYPT_MACHINE_KEYSET);
-                
-                if (IntPtr.Zero == store)
-                {
-                    Win32Exception exception = new Win32Exception();
-                    Log.Error(exception, "CheckPKCS12File - PFXImportCertStore failed");
-                    status = string.Format(MgtServicesResources.CANT_READ_FILE, path);
-                    return false;
-                }
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(der.pbData);
+                string error = string.Format(MgtServicesResources.INVALID_PFX_BLOB, path);
+                Log.Error("{0}", error);
+                status = error;
+                return false;
             }
 
             try
             {
-                while ((context = CertEnumCertificatesInStore(store, context)) != IntPtr.Zero)
+                // Every certificate of the file, as LoadInstallPKCS12FileInternal reads it. A wrong
+                // password throws.
+                store = new List<X509Certificate2>(CertificateOperations.GetCertificatesFromPKCS12File(buf, passwd));
+            }
+            catch (Exception exception)
+            {
+                Log.Error(exception, "CheckPKCS12File - reading the PKCS#12 file failed");
+                status = string.Format(MgtServicesResources.CANT_READ_FILE, path);
+                return false;
+            }
+
+            try
+            {
+                foreach (X509Certificate2 cert in store)
                 {
-                    X509Certificate2 cert = new X509Certificate2(context);
                     try
                     {
 
@@ -931,7 +888,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                     finally
                     {
                         // This runs for every certificate, including one that passed all checks,
-                        // because a check must not leave the keys that PFXImportCertStore
+                        // because a check must not leave the keys that reading the file
                         // persisted. A failure here is only logged, so it never turns a successful
                         // check into a failed one.
                         if (cert.HasPrivateKey)
@@ -939,7 +896,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                             // Clean up the private key that we imported since it won't be cleaned up later at the end of this routine */
                             try
                             {
-                                CertificateOperations.DeletePrivateKeyContainer(cert.Handle, false);
+                                CertificateOperations.DeletePrivateKeyContainer(cert, false);
                             }
                             catch (Exception e)
                             {
@@ -1177,7 +1134,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                     if (x509root.HasPrivateKey)
                     {
                         Log.Verbose("Deleting certificate [{0}] private key", new CertificateLogHelper(x509root));
-                        CertificateOperations.DeletePrivateKeyContainer(x509root.Handle, false);
+                        CertificateOperations.DeletePrivateKeyContainer(x509root, false);
                     }
 
                     result = true;
@@ -1312,7 +1269,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                     if (x509.HasPrivateKey)
                     {
                         Log.Verbose("Deleting certificate [{0}] private key", new CertificateLogHelper(x509));
-                        CertificateOperations.DeletePrivateKeyContainer(x509.Handle, false);
+                        CertificateOperations.DeletePrivateKeyContainer(x509, false);
                     }
 
                     if( null != root )
@@ -1559,21 +1516,21 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 return false;
             }
 
-            X509Certificate2 certificate = new X509Certificate2();
+            X509Certificate2 certificate;
             try
             {
                 // A .pem file is converted to DER bytes before import. Any other extension is
-                // handed to Import as a path. Only the public certificate is installed here, with
-                // no key.
+                // handed to the constructor as a path. Only the public certificate is installed
+                // here, with no key.
                 if (path.EndsWith(".pem"))
                 {
                     byte[] certificateData = File.ReadAllBytes(path);
                     certificateData = Alvovio.VELMERIX.ManagementServices.CAClient.Certificate.GetCertFromPEMBytes(certificateData);
-                    certificate.Import(certificateData);
+                    certificate = new X509Certificate2(certificateData);
                 }
                 else
                 {
-                    certificate.Import(path);
+                    certificate = new X509Certificate2(path);
                 }
 
                 // The same root subject match as in the PKCS#12 paths decides between the Root
@@ -1678,11 +1635,11 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 using (TempDirectory workArea = new TempDirectory(parentDirectory))
                 {
                     string confFile = Path.Combine(workArea.Path, "clientCSR.cnf");
-                    OpenSSLConfig config = new OpenSSLConfig(param, commonName.Value, caDirectory, workArea.Path, ConfigFormat.RequestToBeSigned);
+                    OpenSSLConfig config = new OpenSSLConfig(param, commonName.Value, caDirectory, workArea.Path, ConfigFormat.CLIENTCSR);
                     config.WriteToConfigurationFile(confFile);
 
                     string certconfFile = Path.Combine(workArea.Path, "cert.cnf");
-                    OpenSSLConfig certconfig = new OpenSSLConfig(param, commonName.Value, caDirectory, workArea.Path, ConfigFormat.Certificate);
+                    OpenSSLConfig certconfig = new OpenSSLConfig(param, commonName.Value, caDirectory, workArea.Path, ConfigFormat.CERT);
                     certconfig.WriteToConfigurationFile(certconfFile);
 
                     // CertificateLibrary reports failure as 0, not through an exception, so each
@@ -1749,23 +1706,23 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
 
             string AppConfigfile;
             
-            if (reqType == ServiceType.DPS)
+            if (reqType == ServiceType.CCSManager)
             {
-                AppConfigfile = Path.Combine(installPath, @"DPS\Alvovio.VELMERIX.DPS.exe.config");
+                AppConfigfile = Path.Combine(installPath, "DPS", "Alvovio.VELMERIX.DPS.exe.config");
             }
             else if (reqType == ServiceType.AppServer || reqType == ServiceType.AppServerSSL)
             {
-                // AppServer, AppServerSSL and VELMERIX all share one config file. AppConfigKeyNames
+                // AppServer, AppServerSSL and WebServices all share one config file. AppConfigKeyNames
                 // keeps AppServerSSL's entries separate through "SSL"-prefixed keys.
-                AppConfigfile = Path.Combine(installPath, @"Application Server\AppserverService.exe.config");
+                AppConfigfile = Path.Combine(installPath, "Application Server", "AppserverService.exe.config");
             }
-            else if (reqType == ServiceType.VELMERIX)
+            else if (reqType == ServiceType.WebServices)
             {
-                AppConfigfile = Path.Combine(installPath, @"Application Server\AppserverService.exe.config");
+                AppConfigfile = Path.Combine(installPath, "Application Server", "AppserverService.exe.config");
             }
-            else if (reqType == ServiceType.EncryptionManagementService)
+            else if (reqType == ServiceType.ManagementServices)
             {
-                AppConfigfile = Path.Combine(installPath, @"EncryptionManagementService\Alvovio.VELMERIX.EncryptionManagement.Service.exe.config");
+                AppConfigfile = Path.Combine(installPath, "EncryptionManagementService", "Alvovio.VELMERIX.EncryptionManagement.Service.exe.config");
             }
             else
             {
@@ -1786,7 +1743,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         /// <returns>String path to the parent of the executing process's directory.</returns>
         public static string GetInstallDirectory()
         {
-            string processModule = Process.GetCurrentProcess().MainModule.FileName;
+            string processModule = System.Reflection.Assembly.GetEntryAssembly().Location;
             string exePath = Path.GetDirectoryName(processModule);
             string currentDir = Directory.GetCurrentDirectory();
 

@@ -53,7 +53,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
 
                         // The certificate library is initialized before the request and
                         // certificate calls that follow.
-                        CertificateLibrary.Initialize();
+                        CertificateLibrary.Initialize(0);
                         MyLogging.Log.Verbose("Creating ROOT certificate");
                         var param = new Param();
 
@@ -151,7 +151,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
             MyLogging.Log.Verbose("ValidatePassword - install directory [{0}]", installDirectory);
             string ca_dir = RootCertificate.GetCADirectoryName(installDirectory);
             // The key file is expected at private\cakey.pem under the CA directory.
-            var cakeyFile = System.IO.Path.Combine(ca_dir, @"private\cakey.pem");
+            var cakeyFile = System.IO.Path.Combine(ca_dir, "private", "cakey.pem");
             return CAClient.Certificate.VerifyCAPrivateKeyPassword(cakeyFile, password);
 
         }
@@ -166,7 +166,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
             string ca_dir = RootCertificate.GetCADirectoryName(installDirectory);
             // Uses the same key path as ValidatePassword; the key file may be rewritten in a
             // converted format.
-            var cakeyFile = System.IO.Path.Combine(ca_dir, @"private\cakey.pem");
+            var cakeyFile = System.IO.Path.Combine(ca_dir, "private", "cakey.pem");
             return CAClient.Certificate.VerifyAndConvertCAPrivateKey(cakeyFile, password);
         }
 

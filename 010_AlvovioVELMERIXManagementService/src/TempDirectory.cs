@@ -22,7 +22,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         public TempDirectory(bool createTempDirectoryInCurrentDirectory)
             : this(createTempDirectoryInCurrentDirectory
                        ? Environment.CurrentDirectory
-                       : Environment.GetEnvironmentVariable(@"temp",EnvironmentVariableTarget.User))
+                       : System.IO.Path.GetTempPath())
         {
         }
 

@@ -14,7 +14,6 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.Pkcs;
 using System.IO;
 using Org.BouncyCastle.Asn1.Pkcs;
-using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Security;
 
@@ -342,12 +341,36 @@ namespace Alvovio.VELMERIX.Certificates
                     X509Certificate2 cert = new X509Certificate2(entries[i].Certificate.GetEncoded());
                     if (0 == i && store.IsKeyEntry(alias))
                     {
-                        cert = cert.CopyWithPrivateKey(DotNetUtilities.ToRSA((RsaPrivateCrtKeyParameters)store.GetKey(alias).Key));
+                        // Mono takes every private key from a PKCS#12 file, but drops some that it
+                        // is handed as RSA objects: the key entry alone, in the encryption Mono reads.
+                        Pkcs12Store keyEntry = new Pkcs12StoreBuilder().SetCertAlgorithm(PkcsObjectIdentifiers.PbeWithShaAnd3KeyTripleDesCbc).Build();
+                        keyEntry.SetKeyEntry(alias, store.GetKey(alias), new[] { entries[0] });
+                        MemoryStream pfx = new MemoryStream();
+                        keyEntry.Save(pfx, password.ToCharArray(), new SecureRandom());
+                        cert = new X509Certificate2(pfx.ToArray(), password, X509KeyStorageFlags.Exportable);
                     }
                     if (thumbprints.Add(cert.Thumbprint))
                     {
                         yield return cert;
                     }
+                }
+            }
+
+            // The certificates that no key entry holds and no name marks, which Bouncy Castle
+            // leaves out, as Mono reads them (in the legacy encryption only).
+            X509Certificate2Collection others = new X509Certificate2Collection();
+            try
+            {
+                others.Import(certificateBytes, password, X509KeyStorageFlags.Exportable);
+            }
+            catch (CryptographicException)
+            {
+            }
+            foreach (X509Certificate2 cert in others)
+            {
+                if (thumbprints.Add(cert.Thumbprint))
+                {
+                    yield return cert;
                 }
             }
         }

@@ -55,7 +55,7 @@ namespace Alvovio.VELMERIX.Certificates
             {
                 // This is a snapshot of the store's certificates. Later filtering never changes
                 // the store.
-                X509Certificate2Collection certCollection = store.Certificates;
+                X509Certificate2Collection certCollection = new X509Certificate2Collection(store.Certificates);
 
                 CAClient.MyLogging.Log.Message(
                         "Certificate collection from the store [{0}-{1}] : {2}", 
