@@ -22,12 +22,12 @@ namespace CAClientTest
         {       
             
             // test certificate library
-            CertificateLibrary.Initialize(ServiceType.NONE);            
+            CertificateLibrary.Initialize(0);            
             // A null password is replaced with an empty string so the calls below that take it
             // always receive a non-null argument.
             string password = Certificate.getPassword();
             if (password == null) password = string.Empty;
-            string sigAlg = SignatureAlgorithmType.SHA1.ToString();
+            string sigAlg = SignatureAlgorithmType.sha1RSA.ToString();
             CertificateLibrary.NewRequest("selfCSR.cnf", "", "", password, sigAlg);
             CertificateLibrary.CreateCertificate("cert.cnf", "", "", "", "", true, password, sigAlg);
             // The authority certificate and key are read from fixed paths under C:\ca, so the
@@ -39,8 +39,8 @@ namespace CAClientTest
             CertificateLibrary.CreateCertificate("cert.cnf", "clientreq.pem", "", @"C:\ca\cacert.pem", @"C:\ca\private\cakey.pem", false, password, sigAlg);
             // This export uses the literal "password" instead of the value read above, and the
             // install call on the next line must use that same literal to open client.p12.
-            CertificateLibrary.ExportToPKCS12FileWithRootCertificate(@"C:\ca\certs\clientcert.pem", "clientkey.pem", @"C:\ca\cacert.pem", "client.p12", "password", "password");
-            Alvovio.VELMERIX.ManagementServices.LocalInstall.Certificate.LoadInstallPKCS12File("client.p12","password",ServiceType.NONE);
+            CertificateLibrary.ExportToPKCS12FileWithRootCertificate(@"C:\ca\cert.pem", "clientkey.pem", @"C:\ca\cacert.pem", "client.p12", "password", "password");
+            Alvovio.VELMERIX.ManagementServices.LocalInstall.Certificate.LoadInstallPKCS12File("client.p12","password",ServiceType.Ignore);
 
             Param p = new Param();
             // Values are passed as strings; 720 days is just under two years.
