@@ -31,7 +31,6 @@ namespace Alvovio.VELMERIX.Tests
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
             info.RedirectStandardError = true;
-            info.EnvironmentVariables["MONO_IOMAP"] = "all";
             if (env != null)
             {
                 foreach (KeyValuePair<string, string> pair in env)
