@@ -43,6 +43,7 @@ namespace Alvovio.VELMERIX.Tests
         /// </summary>
         private static string IISVersion(bool withMinor)
         {
+            string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", ProgramRun.NewFolder());
             AppDomain domain = AppDomain.CreateDomain("registry", null, AppDomain.CurrentDomain.SetupInformation);
             try
@@ -54,7 +55,7 @@ namespace Alvovio.VELMERIX.Tests
             finally
             {
                 AppDomain.Unload(domain);
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", null);
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
             }
         }
 
