@@ -120,7 +120,8 @@ namespace Alvovio.VELMERIX.Tests
             Assert.Equal(name, CertStore.findCertNameSpace("AppServer-HOST1"));
             Assert.Equal(new X509Certificate2(CertFile("AppServer-HOST1")).Thumbprint, CertStore.GetCertificateFromAdam(name).Thumbprint);
             Assert.Equal(File.ReadAllText(CertFile("AppServer-HOST1")).Trim(), System.Text.Encoding.ASCII.GetString(CertStore.GetCertBytesFromAdam(name)));
-            Assert.Equal(File.ReadAllText(CertFile("AppServer-HOST1")).Trim(), File.ReadAllText(CertStore.getMyCertFromAdam(name)));
+            Assert.Equal(ProgramRun.BinPath("clientcert.pem"), CertStore.getMyCertFromAdam(name));
+            Assert.Equal(File.ReadAllText(CertFile("AppServer-HOST1")).Trim(), File.ReadAllText(ProgramRun.BinPath("clientcert.pem")));
         }
 
         [Fact]

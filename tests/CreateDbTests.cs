@@ -48,12 +48,20 @@ namespace Alvovio.VELMERIX.Tests
 
         private string Log { get { return Path.Combine(_dir, "log.txt"); } }
 
-        private static object Sql(string db, string sql)
+        /// <summary>
+        /// The first value of sql, whose values ($1, $2 …) are given as parameters.
+        /// </summary>
+        private static object Sql(string db, string sql, params object[] values)
         {
             using (var conn = new NpgsqlConnection("Host=/var/run/postgresql;Pooling=false;Database=" + db + ";Username=" + Environment.UserName))
             {
                 conn.Open();
-                return new NpgsqlCommand(sql, conn).ExecuteScalar();
+                var command = new NpgsqlCommand(sql, conn);
+                foreach (object value in values)
+                {
+                    command.Parameters.Add(new NpgsqlParameter { Value = value });
+                }
+                return command.ExecuteScalar();
             }
         }
 
@@ -110,7 +118,7 @@ namespace Alvovio.VELMERIX.Tests
 
             Assert.Equal(255, run.ExitCode);
             Assert.Contains(reason, run.Output + (File.Exists(Log) ? File.ReadAllText(Log) : ""));
-            Assert.Null(Sql("postgres", "SELECT datname FROM pg_database WHERE datname = '" + _db + "'"));
+            Assert.Null(Sql("postgres", "SELECT datname FROM pg_database WHERE datname = $1", _db));
         }
 
         [Fact]
@@ -192,7 +200,7 @@ namespace Alvovio.VELMERIX.Tests
                 // A role that exists but cannot sign in is not listed; CREATE fails as already there.
                 Assert.True(admin.CreateLoginForWindowsUser(_db, role));
                 Assert.True(admin.ChangeDBOwner(_db, login));
-                Assert.Equal(login, Sql("postgres", "SELECT pg_get_userbyid(datdba) FROM pg_database WHERE datname = '" + _db + "'"));
+                Assert.Equal(login, Sql("postgres", "SELECT pg_get_userbyid(datdba) FROM pg_database WHERE datname = $1", _db));
                 Assert.Throws<ApplicationException>(() => admin.ChangeDBOwner(_db, role));
             }
             finally

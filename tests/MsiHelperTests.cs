@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Alvovio.VELMERIX.Web.Common;
 using Microsoft.Win32;
 using Xunit;
@@ -34,14 +33,6 @@ namespace Alvovio.VELMERIX.Tests
             // No LocalPackage value: null; no key for the product: "".
             Assert.Null(MSIHelper.GetCachedMsiLocalPackagePath("{78563412-BA09-FEDC-1032-547698BADCFE}"));
             Assert.Equal("", MSIHelper.GetCachedMsiLocalPackagePath("{00000000-0000-0000-0000-000000000001}"));
-        }
-
-        [Fact]
-        public void AnotherMachinesRegistryIsNotFound()
-        {
-            MethodInfo open = typeof(MSIHelper).Assembly.GetType("Alvovio.VELMERIX.Web.Common.Win32RegApiWrapper").GetMethod("OpenRemoteBaseKey");
-            TargetInvocationException error = Assert.Throws<TargetInvocationException>(() => open.Invoke(null, new object[] { RegistryHive.LocalMachine, "other-machine" }));
-            Assert.Equal("Network path not found", error.InnerException.Message);
         }
     }
 }

@@ -27,6 +27,13 @@ namespace Alvovio.VELMERIX.Certificates
         [DllImport("CAModule.dll", EntryPoint = "getConfigValue", CharSet = CharSet.Unicode)]
         public static extern string GetConfigurationValue(string configfile, string name);
 
+        /// <summary>
+        /// Both overloads bind the same native entry point with different argument counts, so the
+        /// native function must accept the call shape each one uses.
+        /// </summary>
+        [DllImport("CAModule.dll", EntryPoint = "verifyRequestSignature", CharSet = CharSet.Unicode)]
+        public static extern int VerifyRequestSignature(string certfile, string configfile);
+
         [DllImport("CAModule.dll", EntryPoint = "verifyRequestSignature", CharSet = CharSet.Unicode)]
         public static extern int VerifyRequestSignature(string certfile, string configfile, string password);
 

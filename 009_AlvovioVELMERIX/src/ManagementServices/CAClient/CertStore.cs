@@ -472,7 +472,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             // The file name is fixed and sits beside the assembly, so each call overwrites the
             // previous file. The name is returned even when writing failed, and the file may then
             // be empty or missing.
-            string fname = certDir + @"\clientcert.pem";
+            string fname = System.IO.Path.Combine(certDir, "clientcert.pem");
 
             try
             {
