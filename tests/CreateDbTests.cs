@@ -121,14 +121,16 @@ namespace Alvovio.VELMERIX.Tests
             Assert.Null(Sql("postgres", "SELECT datname FROM pg_database WHERE datname = $1", _db));
         }
 
-        [Fact]
-        public void AFailingScriptRollsBackEveryVersion()
+        [Theory]
+        [InlineData("INSERT INTO NoSuchTable VALUES (1)", "CCS_SchemaVersions", "nosuchtable")]
+        [InlineData("SELECT 1", "NoSuchVersions", "nosuchversions")]
+        public void AFailingScriptOrVersionWriteRollsBackEveryVersion(string script, string versionTable, string missing)
         {
-            AddVersion("1.2", "INSERT INTO NoSuchTable VALUES (1)");
+            AddVersion("1.2", script);
 
-            Assert.Equal(255, CreateDb().ExitCode);
+            Assert.Equal(255, CreateDb("versiontable=" + versionTable).ExitCode);
 
-            Assert.Contains("relation \"nosuchtable\" does not exist", File.ReadAllText(Log));
+            Assert.Contains("relation \"" + missing + "\" does not exist", File.ReadAllText(Log));
             Assert.Equal(0L, Sql(_db, "SELECT count(*) FROM pg_class WHERE relname = 'certificates'"));
         }
 

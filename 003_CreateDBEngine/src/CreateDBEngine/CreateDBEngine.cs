@@ -201,6 +201,7 @@ namespace CreateDBEngine
                     {
                         newDbVersion = RunDataBaseScripts();
                         _log.LogMessage(string.Format("Executed all transaction-based scripts successfully.\n"));
+                        WriteNewDbVersion(newDbVersion);
 
                         _transaction.Commit();
                         commitSucceeded = true;
@@ -214,7 +215,6 @@ namespace CreateDBEngine
                         ReadAndExecute(def._nonTransactionScripts);
                     }
                     _log.LogMessage("Executed all non-transaction-based scripts successfully.\n");
-                    WriteNewDbVersion(newDbVersion);
                 }
                 catch (SqlException sqlExc)
                 {
