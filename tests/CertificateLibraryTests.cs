@@ -144,6 +144,12 @@ namespace Alvovio.VELMERIX.Tests
             Assert.Equal(File.ReadAllText(F("work/cert.pem")), File.ReadAllText(F("pem/cert.pem")));
             Assert.Equal(0, CertificateLibrary.VerifyCAPrivateKeyPassword(F("pem/key.pem"), "pem"));
             Assert.Equal(0, CertificateLibrary.ExportPKCS12FileToPEMFiles(F("c.p12"), false, "wrong", F("pem/cert2.pem"), "", ""));
+
+            // A legacy-encrypted file (RC2-40), as older Windows exports and Mono's own form.
+            Run("openssl", "pkcs12 -export -legacy -in " + F("work/cert.pem") + " -inkey " + F("work/key.pem") + " -passin \"pass:" + Password + "\" -passout pass:export -out " + F("legacy.p12"));
+            Assert.Equal(1, CertificateLibrary.ExportPKCS12FileToPEMFiles(F("legacy.p12"), true, "export", F("legacy/cert.pem"), F("legacy/key.pem"), "pem"));
+            Assert.Equal(File.ReadAllText(F("work/cert.pem")), File.ReadAllText(F("legacy/cert.pem")));
+            Assert.Equal(0, CertificateLibrary.VerifyCAPrivateKeyPassword(F("legacy/key.pem"), "pem"));
         }
 
         [Fact]
@@ -193,6 +199,12 @@ namespace Alvovio.VELMERIX.Tests
                 MakeCA(password);
                 Assert.Equal(0x56, CertificateLibrary.VerifyCAPrivateKeyPassword(F("ca/private/cakey.pem"), "wrong"));
                 Assert.Equal(1, CertificateLibrary.ExportToPKCS12File(F("ca/cacert.pem"), F("ca/private/cakey.pem"), F("ca.p12"), password));
+
+                // A request file the helper can't read (a line break in a path cuts a line of it)
+                // or a missing argument fails with the verb's failure code.
+                Assert.Equal(0, CertificateLibrary.NewRequest(F("selfCSR.cnf"), F("key\nfile.pem"), "", password, _sigAlg));
+                Assert.Equal(0, ProgramRun.Run("CreateAndInstallCertificate.exe", null, null, "NewRequest", F("missing.txt"), password).ExitCode);
+                Assert.Equal(1, ProgramRun.Run("CreateAndInstallCertificate.exe", null, null, "VerifyCAPrivateKeyPassword", "NA", password).ExitCode);
             }
             finally
             {

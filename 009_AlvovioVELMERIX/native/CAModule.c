@@ -6,6 +6,7 @@
  * (created at the first certificate) and the CRL.
  */
 #include <openssl/pkcs12.h>
+#include <openssl/provider.h>
 #include <openssl/txt_db.h>
 #include "Module.h"
 
@@ -391,6 +392,17 @@ int VerifyAndConvertCAPrivateKey(const char16_t *caPrivateKeyLocation, const cha
     EVP_PKEY_free(key);
     free(file), free(pass);
     return result;
+}
+
+/*
+ * OpenSSL 3 decrypts a legacy-encrypted PKCS#12 file (RC2-40, as older Windows exports and
+ * openssl pkcs12 -export -legacy write it) only with its legacy provider, loaded when the module
+ * is; the default provider then needs loading too.
+ */
+__attribute__((constructor)) static void load_providers(void)
+{
+    OSSL_PROVIDER_load(NULL, "legacy");
+    OSSL_PROVIDER_load(NULL, "default");
 }
 
 /*

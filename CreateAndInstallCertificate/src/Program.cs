@@ -15,6 +15,21 @@ namespace CreateAndInstallCertificate
     {
         static int Main(string[] args)
         {
+            try
+            {
+                return Run(args);
+            }
+            catch (Exception e)
+            {
+                // What means failure for the verb: the key checks give 0 for success and 0x56 for a
+                // wrong password, the other operations 1 for success.
+                Console.Error.WriteLine(e);
+                return args.Length > 0 && args[0].StartsWith("Verify") ? 1 : 0;
+            }
+        }
+
+        private static int Run(string[] args)
+        {
             RequestModule.InitializeOpenSSL(1);
             string verb = args[0];
             string password = args[2];
