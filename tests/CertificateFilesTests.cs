@@ -160,11 +160,6 @@ namespace Alvovio.VELMERIX.Tests
 
             CertificateOperations.DeleteKeyContainer(csp.KeyContainerName, csp.ProviderName, 1, true);
             Assert.Throws<CryptographicException>(() => CertificateOperations.DeleteKeyContainer(csp.KeyContainerName, csp.ProviderName, 1, true));
-
-            // Mono keeps a certificate's private key in no container: there is none to delete.
-            X509Certificate2 keyed = CertificateOperations.GetCertificatesFromFile(FilePath("chain.p12"), "secret").First();
-            CertificateOperations.DeletePrivateKeyContainer(keyed, false);
-            Assert.Throws<ArgumentNullException>(() => CertificateOperations.DeletePrivateKeyContainer(keyed, true));
         }
 
         [Fact]

@@ -106,6 +106,15 @@ namespace Alvovio.VELMERIX.Tests
                 .Cast<MX.X509Certificate>().Single(c => c.RawData.SequenceEqual(cert.RawData)).RSA).PublicOnly;
         }
 
+        /// <summary>
+        /// Whether a machine key container (a file of Mono's keypairs folder) holds the certificate's key.
+        /// </summary>
+        private static bool KeyPairKept(X509Certificate2 cert)
+        {
+            string modulus = Convert.ToBase64String(((RSA)cert.PublicKey.Key).ExportParameters(false).Modulus);
+            return Directory.GetFiles("/usr/share/.mono/keypairs").Any(file => File.ReadAllText(file).Contains(modulus));
+        }
+
         private string AppSetting(ServiceType type, string key)
         {
             return new ApplicationSettingsReader(LocalCertificate.GetAppConfigFileName(type, _install))[key];
@@ -221,8 +230,11 @@ namespace Alvovio.VELMERIX.Tests
             }
             Assert.Equal(dps.Thumbprint, new X509Certificate2(F("CCSManager-" + Host + "-" + dps.SerialNumber + ".p12"), "backup").Thumbprint);
 
+            Assert.True(KeyPairKept(dps));
             Assert.Equal("(CN=CCSManager-" + Host + ")-" + dps.SerialNumber, LocalCertificate.UninstallCertificate((int)ServiceType.CCSManager, _install));
             Assert.Null(InStore("Alvovio_Components", dps.Thumbprint));
+            // Its key goes too, where Mono's X509Store hands it on, as 010 deletes a key it sees.
+            Assert.Equal(!dps.HasPrivateKey, KeyPairKept(dps));
             Assert.NotNull(InStore("Root", root.Thumbprint));
             LocalCertificate.UninstallCertificate(ServiceType.AppServer, _install);
             Assert.Null(InStore("Root", root.Thumbprint));

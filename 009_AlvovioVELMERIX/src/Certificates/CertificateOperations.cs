@@ -137,11 +137,15 @@ namespace Alvovio.VELMERIX.Certificates
 
             try
             {
-                // The key provider info of the certificate: the key container of its private key,
-                // with the container's provider and type.
+                // The key provider info of the certificate's private key gives the provider type.
+                // Under Mono it names no container or provider: Mono.Security's store keeps the key
+                // of a machine-store certificate in the machine key container named by the hex of
+                // the certificate's hash. Mono ignores the provider's name; this is the one that
+                // Windows imports a PKCS#12 file's RSA keys with.
                 CspKeyContainerInfo keyProvInfo = ((ICspAsymmetricAlgorithm)certificate.PrivateKey).CspKeyContainerInfo;
+                string containerName = Mono.Security.Cryptography.CryptoConvert.ToHex(new Mono.Security.X509.X509Certificate(certificate.RawData).Hash);
 
-                DeleteKeyContainer(keyProvInfo.KeyContainerName, keyProvInfo.ProviderName, (uint)keyProvInfo.ProviderType, throwException);
+                DeleteKeyContainer(containerName, "Microsoft Enhanced Cryptographic Provider v1.0", (uint)keyProvInfo.ProviderType, throwException);
             }
             catch (Exception ex)
             {
