@@ -183,6 +183,7 @@ namespace Alvovio.VELMERIX.Tests
             string status;
             Assert.True(LocalCertificate.CheckPKCS12File(file, Password, ServiceType.AppServer, out status));
             Assert.Equal("Success", status);
+            Assert.True(KeyInStore(new X509Certificate2(file, Password)));
 
             Assert.False(LocalCertificate.CheckPKCS12File(file, "wrong", (int)ServiceType.AppServer, out status));
             Assert.Contains("cannot be read", status);

@@ -145,6 +145,16 @@ namespace Alvovio.VELMERIX.Certificates
                 CspKeyContainerInfo keyProvInfo = ((ICspAsymmetricAlgorithm)certificate.PrivateKey).CspKeyContainerInfo;
                 string containerName = Mono.Security.Cryptography.CryptoConvert.ToHex(new Mono.Security.X509.X509Certificate(certificate.RawData).Hash);
 
+                // That container is the key of the installed copy, which looks the same as one
+                // read from a file: it is deleted only when no machine store (no file of Mono's
+                // machine certificate folders) still holds the certificate.
+                string machineCertificates = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), ".mono", "certs");
+                if (Directory.GetFiles(machineCertificates, "*", SearchOption.AllDirectories).Any(file => File.ReadAllBytes(file).SequenceEqual(certificate.RawData)))
+                {
+                    Logger.Verbose("The key container [{0}] is kept: a machine store holds its certificate.", containerName);
+                    return;
+                }
+
                 DeleteKeyContainer(containerName, "Microsoft Enhanced Cryptographic Provider v1.0", (uint)keyProvInfo.ProviderType, throwException);
             }
             catch (Exception ex)
