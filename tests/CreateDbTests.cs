@@ -14,7 +14,8 @@ namespace Alvovio.VELMERIX.Tests
     /// </summary>
     public class CreateDbTests : IDisposable
     {
-        private readonly string _db = "velmerix_test_" + Guid.NewGuid().ToString("N");
+        // A name that T-SQL takes only in brackets.
+        private readonly string _db = "velmerix-test " + Guid.NewGuid().ToString("N");
         private readonly string _dir = ProgramRun.NewFolder();
 
         public CreateDbTests()

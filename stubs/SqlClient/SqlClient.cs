@@ -292,15 +292,21 @@ namespace System.Data.SqlClient
                 "SELECT CASE WHEN has_schema_privilege('public', 'CREATE') THEN 1 ELSE 0 END AS \"HasRights\"" },
         };
 
+        /// <summary>
+        /// A database name as the engine writes it, in brackets with each ']' doubled; a name written
+        /// otherwise is no rule's, and goes to PostgreSQL as the T-SQL it is.
+        /// </summary>
+        private const string Db = @"\[(?<db>(?:[^\]]|\]\])*)\]";
+
         private static readonly KeyValuePair<Regex, Func<Match, string>>[] Formatted =
         {
             // A Windows login is a role that signs in as the OS user of its name.
-            Rule(@"^USE (?<db>.+); CREATE LOGIN \[(?<login>.*)\] FROM WINDOWS$", m => "CREATE ROLE " + Name(m, "login") + " LOGIN"),
-            Rule(@"^USE (?<db>.+); EXEC sp_changedbowner \[(?<login>.*)\]\s*$", m => "ALTER DATABASE " + Name(m, "db") + " OWNER TO " + Name(m, "login")),
+            Rule(@"^USE " + Db + @"; CREATE LOGIN \[(?<login>.*)\] FROM WINDOWS$", m => "CREATE ROLE " + Name(m, "login") + " LOGIN"),
+            Rule(@"^USE " + Db + @"; EXEC sp_changedbowner \[(?<login>.*)\]\s*$", m => "ALTER DATABASE " + Name(m, "db") + " OWNER TO " + Name(m, "login")),
             // FORCE ends the other sessions, as SINGLE_USER WITH ROLLBACK IMMEDIATE does.
-            Rule(@"^USE master; ALTER DATABASE (?<db>.+) SET SINGLE_USER WITH ROLLBACK IMMEDIATE; DROP DATABASE \k<db>$", m => "DROP DATABASE " + Name(m, "db") + " WITH (FORCE)"),
+            Rule(@"^USE master; ALTER DATABASE " + Db + @" SET SINGLE_USER WITH ROLLBACK IMMEDIATE; DROP DATABASE \[\k<db>\]$", m => "DROP DATABASE " + Name(m, "db") + " WITH (FORCE)"),
             // CreateDBEngine's version writes: the connection is already on the database.
-            Rule(@"^use (?<db>[^;]+); (?<statement>(update|insert into) .*)$", m => m.Groups["statement"].Value),
+            Rule(@"^use " + Db + @"; (?<statement>(update|insert into) .*)$", m => m.Groups["statement"].Value),
         };
 
         public static string Translate(string text)
@@ -327,7 +333,7 @@ namespace System.Data.SqlClient
         }
 
         /// <summary>
-        /// A T-SQL name (bracket-escaped in the login) as a quoted PostgreSQL identifier.
+        /// A bracket-escaped T-SQL name as a quoted PostgreSQL identifier.
         /// </summary>
         private static string Name(Match match, string group)
         {

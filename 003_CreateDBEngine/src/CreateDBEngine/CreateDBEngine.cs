@@ -339,6 +339,8 @@ namespace CreateDBEngine
 
                 _log.LogMessage(string.Format("Executing TSQL script : {0}...\n", _dbCreationScript));
                 int retval = ExecuteTSQLScript(createDBScript);
+                // The caller opens a connection of its own to the new database.
+                _connection.Dispose();
                 if (-1 == retval)
                 {
                     dbCreated = true;
@@ -426,16 +428,16 @@ namespace CreateDBEngine
         {
             _log.LogMessage(string.Format("Writing the new version {0} into the {1} database.\r\n", newDbVersion, _databasename));
             // Updates the current row first and inserts only if the read-back still shows no
-            // version; the module and version are quote-escaped, while the table and database
-            // names go in as given.
-            string setDbVersionQuery = string.Format("use {3}; update {2} set SchemaVersion = '{1}' where (IsCurrentVersion = 1) and (Module = '{0}');", EscapeLiteral(this._moduleName), EscapeLiteral(newDbVersion), this._versionTable, this._databasename);
+            // version; the module and version are quote-escaped and the database name
+            // bracket-escaped, while the table name goes in as given.
+            string setDbVersionQuery = string.Format("use [{3}]; update {2} set SchemaVersion = '{1}' where (IsCurrentVersion = 1) and (Module = '{0}');", EscapeLiteral(this._moduleName), EscapeLiteral(newDbVersion), this._versionTable, this._databasename.Replace("]", "]]"));
             _log.LogOnlyMessage(string.Format("WriteNewDbVersion(): {0}\r\n", setDbVersionQuery));
             ExecuteTSQLScript(setDbVersionQuery);
             // GetDatabaseVersion reads through _connection without the open transaction.
             string actualVersion = GetDatabaseVersion();
             if (actualVersion.Equals(CreateDatabase.NO_DB_VERSION, StringComparison.InvariantCultureIgnoreCase))
             {
-                string insertVersionQuery = string.Format("use {3}; insert into {2} (SchemaVersion, IsCurrentVersion, Module) values ('{0}', 1, '{1}');", EscapeLiteral(newDbVersion), EscapeLiteral(this._moduleName), this._versionTable, this._databasename);
+                string insertVersionQuery = string.Format("use [{3}]; insert into {2} (SchemaVersion, IsCurrentVersion, Module) values ('{0}', 1, '{1}');", EscapeLiteral(newDbVersion), EscapeLiteral(this._moduleName), this._versionTable, this._databasename.Replace("]", "]]"));
                 _log.LogOnlyMessage(string.Format("WriteNewDbVersion(): {0}\r\n", insertVersionQuery));
                 ExecuteTSQLScript(insertVersionQuery);
             }

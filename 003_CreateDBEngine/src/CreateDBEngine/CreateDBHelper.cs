@@ -231,9 +231,8 @@ namespace CreateDBEngine
                 int retval = DeleteDb(dbName);
                 if (retval == -1)
                 {
-                    // List.Remove is case-sensitive, so an entry that matched only through the
-                    // case-insensitive comparer stays in the cache.
-                    _databasesOnServer.Remove(dbName);
+                    // Removed by the server's comparer, as it was found.
+                    _databasesOnServer.RemoveAll(name => _stringComparer.Equals(name, dbName));
                     return true;
                 }
                 return false;
@@ -255,9 +254,8 @@ namespace CreateDBEngine
             {
                 try
                 {
-                    // Only the login name is bracket-escaped; the database name goes into the
-                    // script as given.
-                    string query = string.Format("USE {0}; CREATE LOGIN [{1}] FROM WINDOWS", databaseName, (userName ?? string.Empty).Replace("]", "]]"));
+                    // Both names are bracket-escaped, so any character in them stays part of the name.
+                    string query = string.Format("USE [{0}]; CREATE LOGIN [{1}] FROM WINDOWS", (databaseName ?? string.Empty).Replace("]", "]]"), (userName ?? string.Empty).Replace("]", "]]"));
                     int retval = ExecuteTSQLScript(query);
                     if (retval == -1)
                     {
@@ -296,7 +294,7 @@ namespace CreateDBEngine
             // instead of returning false.
             if (_loginsOnServer.Contains(userName, _stringComparer))
             {
-                string script = string.Format("USE {0}; EXEC sp_changedbowner [{1}] ", databaseName, (userName ?? string.Empty).Replace("]", "]]"));
+                string script = string.Format("USE [{0}]; EXEC sp_changedbowner [{1}] ", (databaseName ?? string.Empty).Replace("]", "]]"), (userName ?? string.Empty).Replace("]", "]]"));
                 try
                 {
                     int retval = ExecuteTSQLScript(script);
@@ -478,7 +476,7 @@ namespace CreateDBEngine
         {
             int retval = -99;
             string 
-                querySet2 = string.Format("USE master; ALTER DATABASE {0} SET SINGLE_USER WITH ROLLBACK IMMEDIATE; DROP DATABASE {1}", dbName, dbName);
+                querySet2 = string.Format("USE master; ALTER DATABASE [{0}] SET SINGLE_USER WITH ROLLBACK IMMEDIATE; DROP DATABASE [{1}]", dbName.Replace("]", "]]"), dbName.Replace("]", "]]"));
             using (SqlConnection conn = new SqlConnection(_serverConnectionString))
             {
                 // Pooled idle connections to the database would otherwise keep it in use and block

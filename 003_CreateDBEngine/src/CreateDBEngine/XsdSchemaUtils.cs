@@ -98,13 +98,15 @@ namespace CreateDBEngine
         /// </summary>
         public static object ReadFile(string fullName)
         {
-            var reader = OpenFile(fullName);
-            foreach( var s in _serializers)
+            using (var reader = OpenFile(fullName))
             {
-                if (s.CanDeserialize(reader))
+                foreach( var s in _serializers)
                 {
-                    var ret = s.Deserialize(reader);
-                    return ret;
+                    if (s.CanDeserialize(reader))
+                    {
+                        var ret = s.Deserialize(reader);
+                        return ret;
+                    }
                 }
             }
             throw new ApplicationException("Invalid input file format: " + fullName);
