@@ -144,7 +144,10 @@ namespace ZENLELIX.Core
                         }
 
                         XmlSerializer x = new XmlSerializer(typeof(PropertyCollection));
-                        PropertyBag.Instance.Properties.AddRange((PropertyCollection)x.Deserialize(new StreamReader(Environment.ExpandEnvironmentVariables(PropertyBag.Instance.Properties["ZENLELIX.PropertyManifest"]))));
+                        using (StreamReader reader = new StreamReader(Environment.ExpandEnvironmentVariables(PropertyBag.Instance.Properties["ZENLELIX.PropertyManifest"])))
+                        {
+                            PropertyBag.Instance.Properties.AddRange((PropertyCollection)x.Deserialize(reader));
+                        }
                     }
                     // Decrypt the property bag items created from the commandline
                     foreach (System.Collections.Generic.KeyValuePair<string, IPropertyValue> kvp in PropertyBag.Instance.Properties)
