@@ -11,14 +11,14 @@ namespace Alvovio.VELMERIX.Tests
     public class MsiQueryTests
     {
         /// <summary>
-        /// Builds test.msi in the folder with msibuild: a Property table of two rows and a Binary
-        /// table whose one row holds the stream.
+        /// Builds test.msi in the folder with msibuild: a Property table of three rows (the last one's
+        /// value longer than the first read's buffer) and a Binary table whose one row holds the stream.
         /// </summary>
         private static string BuildMsi(string folder, byte[] stream)
         {
             Directory.CreateDirectory(Path.Combine(folder, "Binary"));
             File.WriteAllBytes(Path.Combine(folder, "Binary", "logo.ibd"), stream);
-            File.WriteAllText(Path.Combine(folder, "Property.idt"), "Property\tValue\ns72\tl0\nProperty\tProperty\nProductName\tDemo\nALLUSERS\t1\n");
+            File.WriteAllText(Path.Combine(folder, "Property.idt"), "Property\tValue\ns72\tl0\nProperty\tProperty\nProductName\tDemo\nALLUSERS\t1\nLong\t" + new string('x', 300) + "\n");
             File.WriteAllText(Path.Combine(folder, "Binary.idt"), "Name\tData\ns72\tv0\nBinary\tName\nlogo\tlogo.ibd\n");
             ProcessStartInfo info = new ProcessStartInfo("msibuild", "test.msi -i Property.idt -i Binary.idt");
             info.WorkingDirectory = folder;
@@ -43,6 +43,11 @@ namespace Alvovio.VELMERIX.Tests
                 Assert.Equal("logo", binary.NextRecord["Name"]);
                 // A query that fails (ERROR_BAD_QUERY_SYNTAX) leaves the other query's row open.
                 Assert.Equal(1615u, properties.Execute("SELECT * FROM `Missing`"));
+                // So does one without a database (ERROR_INVALID_HANDLE).
+                using (MsiQuery none = new MsiQuery())
+                {
+                    Assert.Equal(6u, none.Execute("SELECT `Property` FROM `Property`"));
+                }
                 MemoryStream data = new MemoryStream();
                 Assert.Equal(3000u, binary.GetColumnValueAsStream("Data", new BinaryWriter(data)));
                 Assert.Equal(logo, data.ToArray());
@@ -52,6 +57,7 @@ namespace Alvovio.VELMERIX.Tests
                 Assert.Equal("ALLUSERS", properties.NextRecord["Property"]);
                 Assert.Equal(1u, properties.GetColumnValueAsInteger("Value"));
                 Assert.Equal("ALLUSERS", properties.GetColumnValueAsString(0));
+                Assert.Equal(new string('x', 300), properties.NextRecord["Value"]);
                 Assert.Same(MsiRecord.EmptyRecord, properties.NextRecord);
 
                 Assert.Equal(0u, properties.Execute("SELECT `Value`, `Property` FROM `Property`"));

@@ -56,9 +56,8 @@ namespace ZENLELIX.Core
 		#endregion
 		#region Public readonly properties..
 		/// <summary>
-		/// A value of 0 means either a failure that carried no installer code or the zero passed
-		/// when the active database could not be obtained. A zero here does not prove that a native
-		/// call succeeded.
+		/// A value of 0 means a failure that carried no installer code. A zero here does not prove
+		/// that a native call succeeded.
 		/// </summary>
 		public uint ErrorCode { get { return _ErrorCode; } }
 		#endregion
@@ -197,6 +196,8 @@ namespace ZENLELIX.Core
 		public enum Win32ErrorCodes
 		{
 			ERROR_SUCCESS = 0,
+			ERROR_INVALID_HANDLE = 6,
+			ERROR_MORE_DATA = 234,
 		}
 		#endregion
 		#region Constructors..
@@ -292,7 +293,7 @@ namespace ZENLELIX.Core
 				if ((IntPtr)hDatabase != IntPtr.Zero)
 					hMSI = (IntPtr)hDatabase;
 				else if (hMSI == IntPtr.Zero)
-					throw new MsiQueryException(0, "MsiGetActiveDatabase failed with query: {0}", strQuery);
+					throw new MsiQueryException((uint)Win32ErrorCodes.ERROR_INVALID_HANDLE, "MsiGetActiveDatabase failed with query: {0}", strQuery);
 				
                 // Every native call below returns 0 on success. Any other value is thrown with the
                 // query text and ends up as this method's return value.
@@ -431,13 +432,18 @@ namespace ZENLELIX.Core
 		/// <returns>the column value as a string</returns>
 		public string GetColumnValueAsString( int colIndex, IntPtr hRec )
 		{
-			// The buffer holds 256 characters. The return code and the updated size are ignored,
-			// so a value that does not fit comes back either truncated or empty.
+			// The buffer holds 256 characters. A value that does not fit is read again into a
+			// buffer of the length the first call gave back; other return codes are ignored.
 			uint size = 256;
 			StringBuilder val = new StringBuilder( (int) size );
             // The index is shifted by one because installer record fields start at 1. For example,
             // colIndex 2 reads field 3.
-            Query.MsiRecordGetStringW( hRec, (uint) (colIndex+1), val, ref size );
+            if (Query.MsiRecordGetStringW( hRec, (uint) (colIndex+1), val, ref size ) == (uint)Win32ErrorCodes.ERROR_MORE_DATA)
+            {
+                // The length excludes the terminating null.
+                val = new StringBuilder( (int) ++size );
+                Query.MsiRecordGetStringW( hRec, (uint) (colIndex+1), val, ref size );
+            }
 			return val.ToString();
 		}
 		/// <summary>
@@ -530,10 +536,8 @@ namespace ZENLELIX.Core
 			}
 			catch (MsiQueryException)
 			{
-				// When a read fails, the return value is 0 even if earlier chunks were already
-				// written to the writer. A caller cannot tell a partial write from an empty
-				// stream.
-				uiBytesWritten = (uint)0;
+				// A failed read is passed on, since earlier chunks may already be in the writer.
+				throw;
 			}
 			return uiBytesWritten;
 		}
