@@ -122,6 +122,7 @@ namespace Alvovio.VELMERIX.Tests
             Assert.Equal(File.ReadAllText(CertFile("AppServer-HOST1")).Trim(), System.Text.Encoding.ASCII.GetString(CertStore.GetCertBytesFromAdam(name)));
             Assert.Equal(ProgramRun.BinPath("clientcert.pem"), CertStore.getMyCertFromAdam(name));
             Assert.Equal(File.ReadAllText(CertFile("AppServer-HOST1")).Trim(), File.ReadAllText(ProgramRun.BinPath("clientcert.pem")));
+            Assert.Null(CertStore.getMyCertFromAdam("AppServer-HOST2"));
         }
 
         [Fact]

@@ -368,17 +368,19 @@ namespace Alvovio.VELMERIX.Certificates
         private static int LaunchRequestInSeparateProcess(string processStartUpArguments)
         {
             string processFileName = GetCertificateExePath();
-            var process = new Process();
-            process.StartInfo.FileName = processFileName;
-            process.StartInfo.Arguments = processStartUpArguments;
-            // UseShellExecute must be false so the executable is started directly with the exact
-            // argument string. CreateNoWindow keeps the helper from showing a console.
-            process.StartInfo.UseShellExecute = false;
-            process.StartInfo.CreateNoWindow = true;
-            process.Start();
-            process.WaitForExit();
+            using (var process = new Process())
+            {
+                process.StartInfo.FileName = processFileName;
+                process.StartInfo.Arguments = processStartUpArguments;
+                // UseShellExecute must be false so the executable is started directly with the exact
+                // argument string. CreateNoWindow keeps the helper from showing a console.
+                process.StartInfo.UseShellExecute = false;
+                process.StartInfo.CreateNoWindow = true;
+                process.Start();
+                process.WaitForExit();
 
-            return process.ExitCode;
+                return process.ExitCode;
+            }
         }
 
         /// <summary>

@@ -54,12 +54,15 @@ namespace Alvovio.VELMERIX.Certificates
             RegistryKey fipsAlgorithmPolicyKey = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Lsa\FIPSAlgorithmPolicy");
             if (fipsAlgorithmPolicyKey != null)
             {
-                // The cast assumes the value is stored as a DWORD. The FIPSAlgorithmPolicy
-                // subkey's Enabled value is checked first.
-                if (fipsAlgorithmPolicyKey.GetValue("Enabled") != null && (int)fipsAlgorithmPolicyKey.GetValue("Enabled") == 1)
+                using (fipsAlgorithmPolicyKey)
                 {
-                    Log.Verbose("FIPS is enabled.");
-                    return true;
+                    // The cast assumes the value is stored as a DWORD. The FIPSAlgorithmPolicy
+                    // subkey's Enabled value is checked first.
+                    if (fipsAlgorithmPolicyKey.GetValue("Enabled") != null && (int)fipsAlgorithmPolicyKey.GetValue("Enabled") == 1)
+                    {
+                        Log.Verbose("FIPS is enabled.");
+                        return true;
+                    }
                 }
             }
 
@@ -67,10 +70,13 @@ namespace Alvovio.VELMERIX.Certificates
             fipsAlgorithmPolicyKey = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Lsa");
             if (fipsAlgorithmPolicyKey != null)
             {
-                if (fipsAlgorithmPolicyKey.GetValue("FIPSAlgorithmPolicy") != null && (int)fipsAlgorithmPolicyKey.GetValue("FIPSAlgorithmPolicy") == 1)
+                using (fipsAlgorithmPolicyKey)
                 {
-                    Log.Verbose("FIPS enabled.");
-                    return true;
+                    if (fipsAlgorithmPolicyKey.GetValue("FIPSAlgorithmPolicy") != null && (int)fipsAlgorithmPolicyKey.GetValue("FIPSAlgorithmPolicy") == 1)
+                    {
+                        Log.Verbose("FIPS enabled.");
+                        return true;
+                    }
                 }
             }
 

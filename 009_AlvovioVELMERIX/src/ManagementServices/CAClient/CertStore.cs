@@ -466,12 +466,11 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         /// and stores it as a PEM file beside the assembly.
         /// </summary>
         /// <param name="componentName">Registered configuration store component</param>
-        /// <returns>name of the client certificate PEM file</returns>
+        /// <returns>name of the client certificate PEM file, or null when it could not be written</returns>
         public static string getMyCertFromAdam(string componentName)
         {
             // The file name is fixed and sits beside the assembly, so each call overwrites the
-            // previous file. The name is returned even when writing failed, and the file may then
-            // be empty or missing.
+            // previous file.
             string fname = System.IO.Path.Combine(certDir, "clientcert.pem");
 
             try
@@ -482,6 +481,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             catch (Exception ex)
             {
                 Log.Error(ex, "getMyCertFromAdam() failed, componentName [{0}]", componentName);
+                return null;
             }
 
             return fname;
