@@ -53,17 +53,16 @@ namespace Alvovio.VELMERIX.Web.MWA
                         isAspNetInstalled = true;
                     }
 
-                    // The loop stops at the first entry that matches either aspnet_isapi.dll path.
-                    // Only that entry's "allowed" value is read, so when both the 32-bit and
-                    // 64-bit entries are present, the second one is never looked at.
-                    if (isAspNetInstalled)
+                    // The loop stops at the first aspnet_isapi.dll entry that is allowed, so a
+                    // disallowed 32-bit or 64-bit entry does not hide an allowed one listed later.
+                    if (isAspNetInstalled && path.Contains(@"\v4.0.30319\aspnet_isapi.dll"))
                     {
                         if (allowed.Equals("true"))
                         {
                             Log.Verbose(@"'aspnet_isapi.dll' is set to 'allowed' in IsapiCgiRestriction list.");
                             isAspNetAllowed = true;                            
+                            break;
                         }
-                        break;
                     }
 
                 }
@@ -402,9 +401,12 @@ namespace Alvovio.VELMERIX.Web.MWA
                             virtualDirectory.UserName = userName;
                             virtualDirectory.Password = password;
                         }
-                        // Add is called even when the directory was found by path rather than
-                        // created new.
-                        app.VirtualDirectories.Add(virtualDirectory);
+                        // Only a directory created new is added; one found by its path is updated
+                        // where it is.
+                        if (app.VirtualDirectories[virtualDirectoryPath] == null)
+                        {
+                            app.VirtualDirectories.Add(virtualDirectory);
+                        }
                         serverManager.CommitChanges();
 
                     }

@@ -247,10 +247,16 @@ namespace Microsoft.Web.Administration
         }
 
         /// <summary>
-        /// Adds an entry after the last one; one that is already in this collection stays as it is.
+        /// Adds an entry after the last one; one whose key is already in this collection is refused, as
+        /// IIS refuses a duplicate entry.
         /// </summary>
         public T Add(T element)
         {
+            string key = (string)element.Element.Attribute(keyName);
+            if (key != null && this[key] != null)
+            {
+                throw new System.Runtime.InteropServices.COMException(string.Format("Cannot add duplicate collection entry of type '{0}' with unique key attribute '{1}' set to '{2}'", itemName, keyName, key), unchecked((int)0x800700B7));
+            }
             XElement last = parent.Elements(itemName).LastOrDefault();
             if (last == null)
             {
