@@ -184,6 +184,9 @@ namespace Alvovio.VELMERIX.Tests
             Assert.True(LocalCertificate.CheckPKCS12File(file, Password, ServiceType.AppServer, out status));
             Assert.Equal("Success", status);
             Assert.True(KeyInStore(new X509Certificate2(file, Password)));
+            // A file named Component.Host.domain is this machine's too.
+            File.Copy(file, Certs("AppServer." + Host + ".example.com.p12"));
+            Assert.True(LocalCertificate.CheckPKCS12File(Certs("AppServer." + Host + ".example.com.p12"), Password, ServiceType.AppServer, out status));
 
             Assert.False(LocalCertificate.CheckPKCS12File(file, "wrong", (int)ServiceType.AppServer, out status));
             Assert.Contains("cannot be read", status);

@@ -342,7 +342,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         /// The rule is that a certificate or file must name both the requested component and this
         /// machine. For a file, the expected form is Component.Host.rest, as in
         /// "DPS.HOST.domain.p12": the prefix plus one period is skipped and the host runs to the
-        /// last period. For a subject it is "CN=Component.Host-…,", and the host runs to the first
+        /// next period. For a subject it is "CN=Component.Host-…,", and the host runs to the first
         /// comma, or to its end. Ignore (CertStore) requests skip every check.
         /// </summary>
         private static bool checkHostandComponent(string name, ServiceType reqType, out string errMsg)
@@ -433,10 +433,10 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
             // Extract NetBios machine name
             if (ChkType == CheckType.File)
             {
-                // In "DPS.HOST.domain.p12", LastIndexOf('.') is 15 and index is 4, so the length
-                // is 11 and the result is "HOST.domain". A file name with only one period after
-                // the prefix names no host: the empty name matches no machine.
-                length = Math.Max(name.LastIndexOf(".") - index, 0);
+                // In "DPS.HOST.domain.p12", the next period from index 4 is at 8, so the length
+                // is 4 and the result is "HOST". A file name with no period after the prefix
+                // names no host: the empty name matches no machine.
+                length = Math.Max(name.IndexOf(".", index) - index, 0);
             }
             else
             {

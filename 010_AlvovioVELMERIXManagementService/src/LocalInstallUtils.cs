@@ -28,10 +28,12 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
             string password;
             if (guiPrompt)
             {
-                PasswordPromptForm p = new PasswordPromptForm();
-                p.Text = Resources.LocalizableResources.Text_Form_PasswordPrompt;
-                p.ShowDialog();
-                password = p.Password;
+                using (PasswordPromptForm p = new PasswordPromptForm())
+                {
+                    p.Text = Resources.LocalizableResources.Text_Form_PasswordPrompt;
+                    p.ShowDialog();
+                    password = p.Password;
+                }
             }
             else
             {

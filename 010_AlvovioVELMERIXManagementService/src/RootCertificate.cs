@@ -49,7 +49,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
 
                         var certPath = Path.Combine(tempDirectory.Path, "cert.cnf");
                         certificateConfiguration.WriteToConfigurationFile(certPath);
-                        MyLogging.Log.Verbose("Written configuration to '{0}'", certificateConfiguration);
+                        MyLogging.Log.Verbose("Written configuration to '{0}'", certPath);
 
                         // The certificate library is initialized before the request and
                         // certificate calls that follow.
