@@ -77,9 +77,10 @@ namespace Alvovio.VELMERIX.Web.Common
 
             UIntPtr hKey = Win32RegApiWrapper.OpenRemoteBaseKey(RegistryHive.LocalMachine,
                                                                 Environment.MachineName);
-            UIntPtr hRegKeyforLocalPackagePath = Win32RegApiWrapper.OpenSubKeyFrom64bitView(hKey, RegKeyforLocalPackagePath);
+            UIntPtr hRegKeyforLocalPackagePath = UIntPtr.Zero;
             try
             {
+                hRegKeyforLocalPackagePath = Win32RegApiWrapper.OpenSubKeyFrom64bitView(hKey, RegKeyforLocalPackagePath);
                 if (UIntPtr.Zero != hRegKeyforLocalPackagePath)
                 {
                     ZENLELIX.Core.Log.Message("Attempting to read {0}...", RegLocalPackageKey);
