@@ -88,7 +88,7 @@ namespace CreateDb
                 }
                 else
                 {
-                    keyVal = args[x].Split('=');    
+                    keyVal = args[x].Split(new char[] { '=' }, 2);
                 }
 
                 if (keyVal.Length != 2) // exactly two tokens, param and value

@@ -45,9 +45,8 @@ namespace LandeDor
             List<string> recursiveRemoveParentFolderIfEmpty = new List<string>();
             foreach (string arg in args)
             {
-                // Arguments have the form key=value; one containing a second '=' splits into more
-                // than two parts and is silently ignored.
-                string[] splitArgs = arg.Split(new char[] { '=' });
+                // Arguments have the form key=value; the value runs from the first '=' to the end.
+                string[] splitArgs = arg.Split(new char[] { '=' }, 2);
                 if (splitArgs.Length == 2)
                 {
                     if (string.Compare(splitArgs[0], "removefolder", true) == 0)
