@@ -43,9 +43,14 @@ namespace System.Data.SqlClient
             Inner.Dispose();
         }
 
+        /// <summary>
+        /// The local transaction begun on this connection and not yet ended, which a command must name.
+        /// </summary>
+        internal SqlTransaction Pending { get; set; }
+
         public SqlTransaction BeginTransaction()
         {
-            return new SqlTransaction(SqlException.Wrap(() => Inner.BeginTransaction()));
+            return Pending = new SqlTransaction(SqlException.Wrap(() => Inner.BeginTransaction()), this);
         }
 
         public DataTable GetSchema(string collectionName)
@@ -92,24 +97,29 @@ namespace System.Data.SqlClient
     public sealed class SqlTransaction : IDisposable
     {
         private readonly NpgsqlTransaction _transaction;
+        private readonly SqlConnection _connection;
 
-        internal SqlTransaction(NpgsqlTransaction transaction)
+        internal SqlTransaction(NpgsqlTransaction transaction, SqlConnection connection)
         {
             _transaction = transaction;
+            _connection = connection;
         }
 
         public void Commit()
         {
+            _connection.Pending = null;
             SqlException.Wrap(() => { _transaction.Commit(); return 0; });
         }
 
         public void Rollback()
         {
+            _connection.Pending = null;
             SqlException.Wrap(() => { _transaction.Rollback(); return 0; });
         }
 
         public void Dispose()
         {
+            _connection.Pending = null;
             _transaction.Dispose();
         }
     }
@@ -139,7 +149,8 @@ namespace System.Data.SqlClient
         public SqlConnection Connection { get; set; }
 
         /// <summary>
-        /// Kept for the caller only: a PostgreSQL session runs every command in its open transaction.
+        /// Must be the connection's pending transaction, as SqlClient requires; a PostgreSQL session then
+        /// runs the command in it.
         /// </summary>
         public SqlTransaction Transaction { get; set; }
 
@@ -171,6 +182,10 @@ namespace System.Data.SqlClient
 
         internal NpgsqlCommand Prepared()
         {
+            if (Connection.Pending != null && Transaction != Connection.Pending)
+            {
+                throw new InvalidOperationException("ExecuteReader requires the command to have a transaction when the connection assigned to the command is in a pending local transaction.  The Transaction property of the command has not been initialized.");
+            }
             _command.Connection = Connection.Inner;
             _command.CommandText = TSql.Translate(CommandText);
             return _command;

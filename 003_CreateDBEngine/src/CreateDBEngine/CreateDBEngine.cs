@@ -277,8 +277,9 @@ namespace CreateDBEngine
         {
             string retval = NO_DB_VERSION;
             // An empty database has no version table, so the sentinel is returned without
-            // querying.
-            if (_helper.DatabaseIsEmpty(_databasename))
+            // querying. Inside the transaction that check, on a connection of its own, would wait
+            // for the transaction's new tables, so it is made only before.
+            if (_transaction == null && _helper.DatabaseIsEmpty(_databasename))
             {
                 return retval;
             }
@@ -290,6 +291,7 @@ namespace CreateDBEngine
             try
             {
                 SqlDataAdapter da = new SqlDataAdapter(query, _connection);
+                da.SelectCommand.Transaction = _transaction;
                 da.SelectCommand.Parameters.AddWithValue("@module", (object)this._moduleName ?? string.Empty);
                 DataSet ds = new DataSet();
                 da.Fill(ds, "SchemaVersion");
@@ -433,7 +435,7 @@ namespace CreateDBEngine
             string setDbVersionQuery = string.Format("use [{3}]; update {2} set SchemaVersion = '{1}' where (IsCurrentVersion = 1) and (Module = '{0}');", EscapeLiteral(this._moduleName), EscapeLiteral(newDbVersion), this._versionTable, this._databasename.Replace("]", "]]"));
             _log.LogOnlyMessage(string.Format("WriteNewDbVersion(): {0}\r\n", setDbVersionQuery));
             ExecuteTSQLScript(setDbVersionQuery);
-            // GetDatabaseVersion reads through _connection without the open transaction.
+            // GetDatabaseVersion reads through _connection in the open transaction.
             string actualVersion = GetDatabaseVersion();
             if (actualVersion.Equals(CreateDatabase.NO_DB_VERSION, StringComparison.InvariantCultureIgnoreCase))
             {
