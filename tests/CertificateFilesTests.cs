@@ -9,6 +9,7 @@ using Alvovio.CCS.Configuration;
 using Alvovio.VELMERIX.Certificates;
 using Alvovio.VELMERIX.ManagementServices.CAClient;
 using Xunit;
+using MX = Mono.Security.X509;
 
 namespace Alvovio.VELMERIX.Tests
 {
@@ -75,6 +76,9 @@ namespace Alvovio.VELMERIX.Tests
         public void CertificatesAreInstalledIntoTheComponentAndRootStores()
         {
             Assert.True(Certificate.InstallMyCertificate(FilePath("chain.p12"), "secret"));
+            // With its private key, in the store's machine key container.
+            Assert.False(((RSACryptoServiceProvider)MX.X509StoreManager.LocalMachine.Open("Alvovio_Components", false).Certificates
+                .Cast<MX.X509Certificate>().Single(c => c.RawData.SequenceEqual(File.ReadAllBytes(FilePath("cert.cer")))).RSA).PublicOnly);
             Assert.True(Certificate.InstallMyCertificate(FilePath("cert.pem")));
             Assert.True(Certificate.InstallMyCertificate(File.ReadAllBytes(FilePath("cert.pem"))));
             Assert.True(Certificate.InstallMyCertificate(new X509Certificate2(FilePath("cert.cer"))));

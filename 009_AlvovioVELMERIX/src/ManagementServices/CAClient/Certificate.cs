@@ -19,6 +19,9 @@ using Alvovio.Logging.Utility;
 using Alvovio.CCS.Configuration;
 using Alvovio.CCS.Common.Security;
 
+using RSA = System.Security.Cryptography.RSA;
+using MX = Mono.Security.X509;
+
 namespace Alvovio.VELMERIX.ManagementServices.CAClient
 {
     /// <summary>
@@ -436,7 +439,11 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
 
                     try
                     {
-                        store.Add(certificate);
+                        // Mono's X509Store.Add keeps no private key; its own store keeps the
+                        // certificate's key in a machine key container that goes with it.
+                        MX.X509Certificate monoCert = new MX.X509Certificate(certificate.RawData);
+                        monoCert.RSA = (RSA)certificate.PrivateKey;
+                        MX.X509StoreManager.LocalMachine.Open(store.Name, true).Import(monoCert);
                     }
                     finally
                     {
