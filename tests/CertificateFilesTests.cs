@@ -15,7 +15,7 @@ namespace Alvovio.VELMERIX.Tests
 {
     /// <summary>
     /// Certificate files, Mono's machine certificate stores and CRLs (009), on a root, a certificate
-    /// it signed, their PKCS#12 (legacy encryption), PKCS#7 and DER forms and two CRLs of the root, made
+    /// it signed, their PKCS#12 (legacy encryption; one without a password), PKCS#7 and DER forms and two CRLs of the root, made
     /// by the openssl command line. The test command gives the run a store folder of its own.
     /// </summary>
     public class CertificateFilesTests
@@ -32,6 +32,7 @@ namespace Alvovio.VELMERIX.Tests
             OpenSsl(folder, "x509 -in cert.pem -outform DER -out cert.cer");
             OpenSsl(folder, "pkcs12 -export -legacy -in cert.pem -inkey key.pem -certfile ca.pem -passout pass:secret -out chain.p12");
             OpenSsl(folder, "pkcs12 -export -legacy -in ca.pem -inkey cakey.pem -passout pass:secret -out ca.p12");
+            OpenSsl(folder, "pkcs12 -export -legacy -in cert.pem -inkey key.pem -passout pass: -out nopass.p12");
             OpenSsl(folder, "crl2pkcs7 -nocrl -certfile cert.pem -certfile ca.pem -outform DER -out chain.p7b");
             foreach (string year in new[] { "2025", "2026" })
             {
@@ -150,6 +151,7 @@ namespace Alvovio.VELMERIX.Tests
             Assert.Equal(new[] { "CN=AppServer-HOST1, O=Org False", "CN=SYVENOR-C1-ROOT, O=Org False" }, Read("chain.p7b"));
             Assert.Equal(new[] { "CN=AppServer-HOST1, O=Org False" }, Read("cert.pem"));
             Assert.Equal(new[] { "CN=AppServer-HOST1, O=Org False" }, Read("cert.cer"));
+            Assert.Equal(new[] { "CN=AppServer-HOST1, O=Org True" }, Read("nopass.p12"));
 
             Assert.Contains("wrong password", Assert.Throws<IOException>(() => Read("chain.p12", "wrong")).Message);
             Assert.Throws<ApplicationException>(() => CertificateOperations.GetCertificatesFromPKCS12File(File.ReadAllBytes(FilePath("cert.cer")), "secret").ToList());

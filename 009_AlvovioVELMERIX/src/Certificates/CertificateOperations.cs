@@ -342,9 +342,9 @@ namespace Alvovio.VELMERIX.Certificates
 
             // Every certificate of the file: each key entry's certificate, with its private key
             // (exportable), then the chain the file holds for it, and the other certificates the
-            // file names. A wrong password throws here.
+            // file names. A wrong password throws here; a null one reads a file without a password.
             Pkcs12Store store = new Pkcs12StoreBuilder().Build();
-            store.Load(new MemoryStream(certificateBytes), password.ToCharArray());
+            store.Load(new MemoryStream(certificateBytes), (password ?? string.Empty).ToCharArray());
 
             HashSet<string> thumbprints = new HashSet<string>();
             foreach (string alias in store.Aliases)
@@ -360,7 +360,7 @@ namespace Alvovio.VELMERIX.Certificates
                         Pkcs12Store keyEntry = new Pkcs12StoreBuilder().SetCertAlgorithm(PkcsObjectIdentifiers.PbeWithShaAnd3KeyTripleDesCbc).Build();
                         keyEntry.SetKeyEntry(alias, store.GetKey(alias), new[] { entries[0] });
                         MemoryStream pfx = new MemoryStream();
-                        keyEntry.Save(pfx, password.ToCharArray(), new SecureRandom());
+                        keyEntry.Save(pfx, (password ?? string.Empty).ToCharArray(), new SecureRandom());
                         cert = new X509Certificate2(pfx.ToArray(), password, X509KeyStorageFlags.Exportable);
                     }
                     if (thumbprints.Add(cert.Thumbprint))
