@@ -8,7 +8,7 @@ using Xunit;
 namespace Alvovio.VELMERIX.Tests
 {
     /// <summary>
-    /// CAClientTest (001) as the README runs it: in a fresh copy of 001_CAClientTest/ca, which is
+    /// CAClientTest as the README runs it: in a fresh copy of CAClientTest/ca, which is
     /// also C:\ca (C:/ca, as the native modules read it, links to it), with the CA password in the
     /// folder's secure storage.
     /// </summary>
@@ -18,7 +18,7 @@ namespace Alvovio.VELMERIX.Tests
 
         public CAClientTestTests()
         {
-            foreach (string file in Directory.GetFiles(ProgramRun.BinPath("../001_CAClientTest/ca")))
+            foreach (string file in Directory.GetFiles(ProgramRun.BinPath("../CAClientTest/ca")))
             {
                 File.Copy(file, F(Path.GetFileName(file)));
             }
