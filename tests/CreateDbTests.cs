@@ -21,7 +21,7 @@ namespace Alvovio.VELMERIX.Tests
         public CreateDbTests()
         {
             // The README's example spec (versions 1.0 and 1.1), copied so a test can add a third version.
-            foreach (string file in Directory.GetFiles(ProgramRun.BinPath("../002_CreateDb/example")))
+            foreach (string file in Directory.GetFiles(ProgramRun.BinPath("../CreateDb/example")))
             {
                 File.Copy(file, Path.Combine(_dir, Path.GetFileName(file)));
             }
