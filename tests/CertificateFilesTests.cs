@@ -14,7 +14,7 @@ using MX = Mono.Security.X509;
 namespace Alvovio.VELMERIX.Tests
 {
     /// <summary>
-    /// Certificate files, Mono's machine certificate stores and CRLs (009), on a root, a certificate
+    /// Certificate files, Mono's machine certificate stores and CRLs, on a root, a certificate
     /// it signed, their PKCS#12 (legacy encryption; one without a password), PKCS#7 and DER forms and two CRLs of the root, made
     /// by the openssl command line. The test command gives the run a store folder of its own.
     /// </summary>

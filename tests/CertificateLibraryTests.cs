@@ -12,10 +12,11 @@ using Xunit;
 namespace Alvovio.VELMERIX.Tests
 {
     /// <summary>
-    /// The certificate library's own jobs over its native modules, called as 001, 009 and 010 call
-    /// them: a root CA made from OpenSSLConfig's files (selfCSR.cnf and rootcert.cnf), a service's
-    /// request and certificate (clientCSR.cnf and cert.cnf in work/), PKCS#12 files, revocation,
-    /// renewal and the CA key's password; and in FIPS mode through the helper.
+    /// The certificate library's own jobs over its native modules, called as CAClientTest, the CA
+    /// client and the local install call them: a root CA made from OpenSSLConfig's files
+    /// (selfCSR.cnf and rootcert.cnf), a service's request and certificate (clientCSR.cnf and
+    /// cert.cnf in work/), PKCS#12 files, revocation, renewal and the CA key's password; and in
+    /// FIPS mode through the helper.
     /// </summary>
     public class CertificateLibraryTests
     {

@@ -1,6 +1,6 @@
 /*
  * RequestModule: the certificate library's native module for keys, certificate requests and
- * PKCS#12 files, over OpenSSL (RequestModule.dll in 009's CAModule.cs). A result above 0 is
+ * PKCS#12 files, over OpenSSL (RequestModule.dll in CAModule.cs). A result above 0 is
  * success. PKCS#12 files are encrypted with PBE-SHA1-3DES under a SHA-1 MAC, as Windows and Mono
  * import them.
  */

@@ -1,6 +1,6 @@
 /*
  * What CAModule.c and RequestModule.c share: the certificate library's native modules, over
- * OpenSSL (009's CAModule.cs declares their exports). Strings arrive as UTF-16 (an empty string
+ * OpenSSL (CAModule.cs declares their exports). Strings arrive as UTF-16 (an empty string
  * counts as none, and a path's backslashes become slashes); a returned string is malloc'd. Messages
  * go to the callback given to RegisterLogCallback, up to its level, else errors go to stderr. The
  * configuration is OpenSSL's, as CAClient's OpenSSLConfig writes it; keys are written as PKCS#1

@@ -1,6 +1,6 @@
 /*
  * CAModule: the certificate library's native certificate authority, over OpenSSL (CAModule.dll in
- * 009's CAModule.cs). It signs requests, revokes and renews certificates, reads the configuration
+ * CAModule.cs). It signs requests, revokes and renews certificates, reads the configuration
  * and checks the CA's private key. The CA keeps its files as the configuration's ca section names
  * them, in the form of OpenSSL's ca command: the database of issued certificates, the next serial
  * (created at the first certificate) and the CRL.
