@@ -79,7 +79,7 @@ namespace Alvovio.VELMERIX.Tests
         }
 
         /// <summary>
-        /// The service's request, as 010 makes it, signed by the CA into work/cert.pem.
+        /// The service's request, as the local install makes it, signed by the CA into work/cert.pem.
         /// </summary>
         private void Issue()
         {

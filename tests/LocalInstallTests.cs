@@ -17,7 +17,7 @@ using MX = Mono.Security.X509;
 namespace Alvovio.VELMERIX.Tests
 {
     /// <summary>
-    /// The local install's jobs (010), called as the installer and the services call them, on an
+    /// The local install's jobs, called as the installer and the services call them, on an
     /// install folder with the services' configuration files, a directory server ADAM1, and a CA
     /// and certificates that the jobs make themselves.
     /// </summary>
@@ -237,7 +237,7 @@ namespace Alvovio.VELMERIX.Tests
             Assert.True(KeyPairKept(dps));
             Assert.Equal("(CN=CCSManager-" + Host + ")-" + dps.SerialNumber, LocalCertificate.UninstallCertificate((int)ServiceType.CCSManager, _install));
             Assert.Null(InStore("Alvovio_Components", dps.Thumbprint));
-            // Its key goes too, where Mono's X509Store hands it on, as 010 deletes a key it sees.
+            // Its key goes too, where Mono's X509Store hands it on, as the local install deletes a key it sees.
             Assert.Equal(!dps.HasPrivateKey, KeyPairKept(dps));
             Assert.NotNull(InStore("Root", root.Thumbprint));
             LocalCertificate.UninstallCertificate(ServiceType.AppServer, _install);
