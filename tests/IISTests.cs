@@ -11,7 +11,7 @@ using Xunit;
 namespace Alvovio.VELMERIX.Tests
 {
     /// <summary>
-    /// IIS management (013) over the Microsoft.Web.Administration stand-in: each test starts from a copy
+    /// IIS management over the Microsoft.Web.Administration stand-in: each test starts from a copy
     /// of the stand-in's seed applicationHost.config.
     /// </summary>
     public class IISTests

@@ -1,5 +1,5 @@
 // Stand-in for IIS's configuration system (Microsoft.Web.Administration), which has no Mono or Linux
-// form: the configuration classes that 013 calls, over XML files (applicationHost.config and each
+// form: the configuration classes that IIS management calls, over XML files (applicationHost.config and each
 // application's web.config) that ServerManager loads and CommitChanges saves.
 using System;
 using System.Collections;

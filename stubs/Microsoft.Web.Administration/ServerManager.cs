@@ -1,5 +1,5 @@
 // Stand-in for IIS's ServerManager (Microsoft.Web.Administration): the pools, sites, applications and
-// virtual directories that 013 calls, kept in the applicationHost.config file named by the environment
+// virtual directories that IIS management calls, kept in the applicationHost.config file named by the environment
 // variable APPLICATIONHOST_CONFIG; an application's web.config is the file under its physical path.
 // Nothing runs: a site's state is Started unless its serverAutoStart is false.
 using System;
