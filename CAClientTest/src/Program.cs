@@ -42,12 +42,12 @@ namespace CAClientTest
             CertificateLibrary.ExportToPKCS12FileWithRootCertificate(@"C:\ca\cert.pem", "clientkey.pem", @"C:\ca\cacert.pem", "client.p12", "password", "password");
             Alvovio.VELMERIX.ManagementServices.LocalInstall.Certificate.LoadInstallPKCS12File("client.p12","password",ServiceType.Ignore);
 
-            Param p = new Param();
+            Param caParams = new Param();
             // Values are passed as strings; 720 days is just under two years.
-            p.expirationDays = "720";
-            p.organization = "MyOrg";
-            p.years = "5";
-            Services.writeCAParams(p);
+            caParams.expirationDays = "720";
+            caParams.organization = "MyOrg";
+            caParams.years = "5";
+            Services.writeCAParams(caParams);
             Param param = new Param();
 
             Certificate.DisplayMyCertificate();
@@ -67,10 +67,10 @@ namespace CAClientTest
 
             Services.getUnboundCertificateList();
             Console.WriteLine("getUnboundCertificateList return successfully");
-            string v = CertificateLibrary.GetConfigurationValue("clientCSR.cnf", "PRIV_FILE");
+            string privateKeyFile = CertificateLibrary.GetConfigurationValue("clientCSR.cnf", "PRIV_FILE");
             // ToString throws a NullReferenceException if the key is missing and the call returns
             // null.
-            Console.WriteLine(v.ToString());
+            Console.WriteLine(privateKeyFile.ToString());
 
         }
     }
