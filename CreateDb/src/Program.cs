@@ -21,7 +21,7 @@ namespace CreateDb
         static string _dbVersion = string.Empty;
         static string _versionTable = "CCS_SchemaVersions";
 
-        static string _connnectionString = null;
+        static string _connectionString = null;
 
         static string RebuildConnectionString(string connString)
         {
@@ -51,7 +51,7 @@ namespace CreateDb
 
         static bool AllParamsInitialized()
         {
-            if(_connnectionString != null)
+            if(_connectionString != null)
             {
                 return (_databasename != string.Empty && _scriptsDir != string.Empty && _databaseSpecsFile != string.Empty && _module != string.Empty && _logFileLocation != string.Empty);            
             }
@@ -130,7 +130,7 @@ namespace CreateDb
                 }
                 else if (string.Compare(keyVal[0], "connectionstr", true) == 0)
                 {
-                    _connnectionString = RebuildConnectionString(keyVal[1]);
+                    _connectionString = RebuildConnectionString(keyVal[1]);
                 }
                 else if (string.Compare(keyVal[0], "debug", true) == 0)
                 {
@@ -175,7 +175,7 @@ namespace CreateDb
                 CreateDBEngine.CreateDatabase createdb = new CreateDBEngine.CreateDatabase(
                     _databaseSpecsFile, 
                     _scriptsDir, 
-                    _connnectionString, 
+                    _connectionString, 
                     _serverName, 
                     _userName, 
                     _password, 
