@@ -35,7 +35,7 @@ namespace CreateDBEngine
         const string NO_DB_VERSION = "0.0.0";
         string _databaseSpecsFile;
         string _scriptsDir;
-        string _connnectionString;
+        string _connectionString;
         string _serverName;
         string _userName;
         string _password;
@@ -59,7 +59,7 @@ namespace CreateDBEngine
         #region DbCreation object constructors
         public CreateDatabase(string databaseSpecsFile, 
                                 string scriptsDir, 
-                                string connnectionString, 
+                                string connectionString, 
                                 string serverName, 
                                 string userid, 
                                 string pass, 
@@ -73,7 +73,7 @@ namespace CreateDBEngine
             _databaseSpecsFile = databaseSpecsFile;
             _scriptsDir = scriptsDir;
 
-            this._connnectionString = connnectionString;
+            this._connectionString = connectionString;
             this._serverName = serverName;
             this._userName = userid;
             this._password = pass;
@@ -92,7 +92,7 @@ namespace CreateDBEngine
 
             // The helper is shared per connection string, so several CreateDatabase objects may
             // query the same cached lists.
-            _helper = CreateDBHelperFactory.GetHelperInstance(serverName, userid, pass, connnectionString, log);
+            _helper = CreateDBHelperFactory.GetHelperInstance(serverName, userid, pass, connectionString, log);
             if (null == _helper)
             {
                 throw new ApplicationException("Could not get instance of CreateDBHelper. Cannot proceed further");
@@ -100,7 +100,7 @@ namespace CreateDBEngine
         }
         public CreateDatabase(string databaseSpecsFile,
                                 string scriptsDir,
-                                string connnectionString,
+                                string connectionString,
                                 string serverName,
                                 string userid,
                                 string pass,
@@ -113,7 +113,7 @@ namespace CreateDBEngine
             _databaseSpecsFile = databaseSpecsFile;
             _scriptsDir = scriptsDir;
 
-            this._connnectionString = connnectionString;
+            this._connectionString = connectionString;
             this._serverName = serverName;
             this._userName = userid;
             this._password = pass;
@@ -129,7 +129,7 @@ namespace CreateDBEngine
                 _currentDatabaseVersion = dbVersion;
             }
 
-            _helper = CreateDBHelperFactory.GetHelperInstance(serverName, userid, pass, connnectionString, log);
+            _helper = CreateDBHelperFactory.GetHelperInstance(serverName, userid, pass, connectionString, log);
             if (null == _helper)
             {
                 throw new ApplicationException("Could not get instance of CreateDBHelper. Cannot proceed further");

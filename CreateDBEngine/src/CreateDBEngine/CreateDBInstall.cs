@@ -16,7 +16,7 @@ namespace CreateDBEngine
     public class CreateDBInstall
     {
         private LogWriterInterface _log;
-        private string _connnectionString = string.Empty;
+        private string _connectionString = string.Empty;
         private string _databasename = string.Empty;
         private string _scriptsDir = string.Empty;
         private string _databaseSpecsFile = string.Empty;
@@ -29,7 +29,7 @@ namespace CreateDBEngine
         public CreateDBInstall(string connectionStr, string dbName, string scriptDir, 
             string dbSpecFile, string module, string versionTable, LogWriterInterface log)
         {
-            _connnectionString  = connectionStr;
+            _connectionString   = connectionStr;
             _databasename       = dbName;
             _scriptsDir         = scriptDir;
             _databaseSpecsFile  = dbSpecFile;
@@ -51,7 +51,7 @@ namespace CreateDBEngine
             var k = new CreateDatabase(
                             _databaseSpecsFile,
                             _scriptsDir,
-                            _connnectionString,
+                            _connectionString,
                             "[not set]",
                             "[not set]",
                             "[not set]",
