@@ -512,26 +512,26 @@ namespace CreateDBEngine
                     foreach(TableFileName t in schema.TableSpecifications) {
                         // Script paths are likewise resolved against the scripts directory; a
                         // rooted path in the file replaces it under Path.Combine rules.
-                        string query = Path.Combine(_scriptsDir, t.Value);
+                        string scriptPath = Path.Combine(_scriptsDir, t.Value);
                         // Scripts flagged as non-transactional go to a separate list run after the
                         // commit, with table and procedure scripts mixed in file order.
                         if (t.useTransaction) {
-                            def._tableFileLocations.Add(query);
+                            def._tableFileLocations.Add(scriptPath);
                         }
                         else {
-                            def._nonTransactionScripts.Add(query);
+                            def._nonTransactionScripts.Add(scriptPath);
                         }
                     }
                 }
 
                 if (null != schema.StoredProcedureSpecifications) {
                     foreach (StoredProcFileName s in schema.StoredProcedureSpecifications) {
-                        string query = Path.Combine(_scriptsDir, s.Value);
+                        string scriptPath = Path.Combine(_scriptsDir, s.Value);
                         if (s.useTransaction) {
-                            def._storedProcFileLocations.Add(query);
+                            def._storedProcFileLocations.Add(scriptPath);
                         }
                         else {
-                            def._nonTransactionScripts.Add(query);
+                            def._nonTransactionScripts.Add(scriptPath);
                         }
                     }
                 }
