@@ -292,7 +292,7 @@ namespace CreateDBEngine
             {
                 SqlDataAdapter da = new SqlDataAdapter(query, _connection);
                 da.SelectCommand.Transaction = _transaction;
-                da.SelectCommand.Parameters.AddWithValue("@module", (object)this._moduleName ?? string.Empty);
+                da.SelectCommand.Parameters.AddWithValue("@module", this._moduleName ?? string.Empty);
                 DataSet ds = new DataSet();
                 da.Fill(ds, "SchemaVersion");
                 if ((ds != null) && (ds.Tables.Count > 0))
