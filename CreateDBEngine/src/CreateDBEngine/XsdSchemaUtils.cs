@@ -104,8 +104,7 @@ namespace CreateDBEngine
                 {
                     if (s.CanDeserialize(reader))
                     {
-                        var ret = s.Deserialize(reader);
-                        return ret;
+                        return s.Deserialize(reader);
                     }
                 }
             }
