@@ -139,15 +139,15 @@ namespace CreateDBEngine
         private static XmlSchemaSet LoadSchema()
         {
             var assembly = Assembly.GetExecutingAssembly();
-            var streams = assembly.GetManifestResourceNames();
+            var resourceNames = assembly.GetManifestResourceNames();
             var schemaset = new XmlSchemaSet();
             // Only resources whose names end in ".xsd" are added; other embedded resources are
             // skipped.
-            for (int i = 0; i != streams.Length; ++i)
+            for (int i = 0; i != resourceNames.Length; ++i)
             {
-                if (streams[i].EndsWith(".xsd"))
+                if (resourceNames[i].EndsWith(".xsd"))
                 {
-                    using (var reader = new XmlTextReader(assembly.GetManifestResourceStream(streams[i])))
+                    using (var reader = new XmlTextReader(assembly.GetManifestResourceStream(resourceNames[i])))
                     {
                         // Null target namespace lets each schema use the namespace declared inside
                         // it.
