@@ -476,7 +476,7 @@ namespace CreateDBEngine
         {
             int retval = -99;
             string 
-                querySet2 = string.Format("USE master; ALTER DATABASE [{0}] SET SINGLE_USER WITH ROLLBACK IMMEDIATE; DROP DATABASE [{0}]", dbName.Replace("]", "]]"));
+                dropQuery = string.Format("USE master; ALTER DATABASE [{0}] SET SINGLE_USER WITH ROLLBACK IMMEDIATE; DROP DATABASE [{0}]", dbName.Replace("]", "]]"));
             using (SqlConnection conn = new SqlConnection(_serverConnectionString))
             {
                 // Pooled idle connections to the database would otherwise keep it in use and block
@@ -487,7 +487,7 @@ namespace CreateDBEngine
                 using (SqlCommand cmd = new SqlCommand())
                 {
                     cmd.Connection = conn;
-                    cmd.CommandText = querySet2;
+                    cmd.CommandText = dropQuery;
                     cmd.CommandType = CommandType.Text;
                     retval = cmd.ExecuteNonQuery();
                 }
