@@ -37,9 +37,9 @@ namespace CreateDBEngine
             _versionTable       = versionTable;
             _log = log;
 
-            string emsg = string.Format("Db name: {0}, script directory: {1}, database specs file: {2}.",
+            string message = string.Format("Db name: {0}, script directory: {1}, database specs file: {2}.",
                 _databasename, _scriptsDir, _databaseSpecsFile);
-            _log.LogMessage(emsg);
+            _log.LogMessage(message);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace CreateDBEngine
         /// </summary>
         public bool CreateDatabase()
         {
-            var k = new CreateDatabase(
+            var createDb = new CreateDatabase(
                             _databaseSpecsFile,
                             _scriptsDir,
                             _connectionString,
@@ -60,7 +60,7 @@ namespace CreateDBEngine
                             string.Empty,
                             _versionTable,
                                 _log);
-            return (k.GenerateDb() == 0);
+            return (createDb.GenerateDb() == 0);
         }
     }
 }
