@@ -51,8 +51,7 @@ namespace ZENLELIX.Core
             {
                 // A missing key returns null from GetData, and the resulting exception is caught,
                 // so a missing setting becomes "".
-                string value = AppDomain.CurrentDomain.GetData(property).ToString();
-                return value;
+                return AppDomain.CurrentDomain.GetData(property).ToString();
             }
             catch (Exception)
             {
