@@ -142,10 +142,10 @@ namespace ZENLELIX.Core
                             throw new ZENLELIXCryptException("Checksum verification failed. Invalid checksum of property manifest file");
                         }
 
-                        XmlSerializer x = new XmlSerializer(typeof(PropertyCollection));
+                        XmlSerializer serializer = new XmlSerializer(typeof(PropertyCollection));
                         using (StreamReader reader = new StreamReader(Environment.ExpandEnvironmentVariables(PropertyBag.Instance.Properties["ZENLELIX.PropertyManifest"])))
                         {
-                            PropertyBag.Instance.Properties.AddRange((PropertyCollection)x.Deserialize(reader));
+                            PropertyBag.Instance.Properties.AddRange((PropertyCollection)serializer.Deserialize(reader));
                         }
                     }
                     // Decrypt the property bag items created from the commandline
