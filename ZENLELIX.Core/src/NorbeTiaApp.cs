@@ -265,23 +265,23 @@ namespace ZENLELIX.Core
         /// <returns>Returns a string of the local user's TEMP folder.</returns>
         private static string GetTempFolder()
         {
-            string file = System.Environment.GetEnvironmentVariable("TEMP");
+            string folder = System.Environment.GetEnvironmentVariable("TEMP");
 
-            if (string.IsNullOrEmpty(file))
+            if (string.IsNullOrEmpty(folder))
             {
-                file = System.Environment.GetEnvironmentVariable("TMP");
+                folder = System.Environment.GetEnvironmentVariable("TMP");
             }
 
-            if (string.IsNullOrEmpty(file))
+            if (string.IsNullOrEmpty(folder))
             {
-                file = System.IO.Path.GetTempPath();
+                folder = System.IO.Path.GetTempPath();
             }
 
-            if (string.IsNullOrEmpty(file))
+            if (string.IsNullOrEmpty(folder))
             {
-                file = "C:\\Windows\\Temp";
+                folder = "C:\\Windows\\Temp";
             }
-            return file;
+            return folder;
         }
 
         /// <summary>
