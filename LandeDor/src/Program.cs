@@ -193,7 +193,7 @@ namespace LandeDor
             }
         }
 
-        private static void ForecRemoveFolder(string szFolderName)
+        private static void ForceRemoveFolder(string szFolderName)
         {
 
             // WMI object paths are parsed like string literals, so backslashes are doubled and
@@ -239,7 +239,7 @@ namespace LandeDor
                                 
             // Children are removed before their parent, since a folder is handled only after every
             // subfolder below it has been visited.
-            ForecRemoveFolder(dinfo.FullName);
+            ForceRemoveFolder(dinfo.FullName);
         }
 
         public static void RecursiveTryDeleteFolderIfEmpty(string szFolderName)
@@ -295,7 +295,7 @@ namespace LandeDor
                 // A folder counts as empty only when it has no files and every subfolder was
                 // itself empty; for example a root whose only child holds one file is kept along
                 // with that child.
-                ForecRemoveFolder(rootDirectory.FullName);
+                ForceRemoveFolder(rootDirectory.FullName);
             }
             return (isEmpty);
         }
