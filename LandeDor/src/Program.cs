@@ -145,9 +145,9 @@ namespace LandeDor
                     {
                         RecursiveTryDeleteFolderIfEmpty(szFolderPath);
                     }
-                    catch (System.Exception szEx)
+                    catch (System.Exception ex)
                     {
-                        string szErrorMessage = szEx.Message;
+                        string szErrorMessage = ex.Message;
                     }
                 }
 
@@ -163,9 +163,9 @@ namespace LandeDor
                             Directory.Delete(szFolderPath);
                         }
                     }
-                    catch (System.Exception szEx)
+                    catch (System.Exception ex)
                     {
-                        string szErrorMessage = szEx.Message;
+                        string szErrorMessage = ex.Message;
                     }
                 }
 
