@@ -42,7 +42,7 @@ namespace LandeDor
             Dictionary<string, string> commandLineArgsDict = new Dictionary<string, string>();
             List<string> removeFolderPaths = new List<string>();
             List<string> tryRecursiveDeleteFolderPaths = new List<string>();
-            List<string> recursiveRemoveParentFolderIfEmpty = new List<string>();
+            List<string> recursiveRemoveParentFolderIfEmptyPaths = new List<string>();
             foreach (string arg in args)
             {
                 // Arguments have the form key=value; the value runs from the first '=' to the end.
@@ -69,7 +69,7 @@ namespace LandeDor
                     {
                         if (Directory.Exists(splitArgs[1]))
                         {
-                            recursiveRemoveParentFolderIfEmpty.Add(splitArgs[1]);
+                            recursiveRemoveParentFolderIfEmptyPaths.Add(splitArgs[1]);
                         }
                     }
                     else
@@ -87,7 +87,7 @@ namespace LandeDor
                 MessageBox.Show(szMessage);
             }
 
-            if (removeFolderPaths.Count == 0 && tryRecursiveDeleteFolderPaths.Count == 0 && recursiveRemoveParentFolderIfEmpty.Count == 0)
+            if (removeFolderPaths.Count == 0 && tryRecursiveDeleteFolderPaths.Count == 0 && recursiveRemoveParentFolderIfEmptyPaths.Count == 0)
             {
                 return;
             }
@@ -169,7 +169,7 @@ namespace LandeDor
                     }
                 }
 
-                foreach (string szFolderPath in recursiveRemoveParentFolderIfEmpty)
+                foreach (string szFolderPath in recursiveRemoveParentFolderIfEmptyPaths)
                 {
                     try
                     {
