@@ -167,7 +167,7 @@ namespace ZENLELIX.Core
 					// order must match the columns added above. Every column is created without a
 					// type, which makes every cell a string.
 					foreach (MsiRecord rec in Results)
-						_ResultSet.Tables[0].Rows.Add((object[])rec.Values);
+						_ResultSet.Tables[0].Rows.Add(rec.Values);
 				}
 				return _ResultSet;
 			}
