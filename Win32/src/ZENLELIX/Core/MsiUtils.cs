@@ -218,8 +218,7 @@ namespace ZENLELIX.Core
             // Any raw handle still parked in hTemp is wrapped and released, so a handle left there
             // by an interrupted step does not leak. hTemp is then cleared so the next step cannot
             // release it twice.
-            MsiHandle tmp = new MsiHandle(hTemp);
-            tmp.Dispose();
+            new MsiHandle(hTemp).Dispose();
 			hTemp = IntPtr.Zero;
 
 			// Each handle is disposed and then replaced with an empty one. Later code can then
