@@ -576,11 +576,11 @@ namespace ZENLELIX.Core
 				// Each item in the row is cast to string. This matches ResultSet, whose columns
 				// are created without a type, but any other item type would throw
 				// InvalidCastException.
-				foreach (string col in row.ItemArray)
+				foreach (string item in row.ItemArray)
 				{
 					if( builder.Length > 0 )
 						builder.Append( ", " );
-					builder.AppendFormat("\"{0}\"", col);
+					builder.AppendFormat("\"{0}\"", item);
 				}
 				Log.Verbose( "{0}", builder.ToString() );
 			}
