@@ -130,8 +130,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             // ReadAllBytes never returns null; the null check in the caller only guards against a
             // later change here.
             try{
-                byte[] AllBytes = System.IO.File.ReadAllBytes(name);
-                return AllBytes;
+                return System.IO.File.ReadAllBytes(name);
             }catch (Exception e)
             {
                 MyLogging.Log.Error(e, "ReadFileAsBytes failed {0}", name);
@@ -179,19 +178,19 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                 /*Open the local machine Disallowed store that holds CRLs */
                 // Writing to a LocalMachine store needs administrative rights; without them
                 // Import throws, and the catch turns that into false.
-                MX.X509Store m_x509CrlStore = MX.X509StoreManager.LocalMachine.Open(StoreName.Disallowed.ToString(), true);
+                MX.X509Store crlStore = MX.X509StoreManager.LocalMachine.Open(StoreName.Disallowed.ToString(), true);
 
                 // As CERT_STORE_ADD_NEWER: the add fails when an equal or newer CRL from the same
                 // issuer is already in the store, and an older one is replaced.
-                MX.X509Crl existing = m_x509CrlStore.Crls.Cast<MX.X509Crl>().FirstOrDefault(c => c.IssuerName == crl.IssuerName);
+                MX.X509Crl existing = crlStore.Crls.Cast<MX.X509Crl>().FirstOrDefault(c => c.IssuerName == crl.IssuerName);
                 result = (existing == null) || (existing.ThisUpdate < crl.ThisUpdate);
                 if (result)
                 {
                     if (existing != null)
                     {
-                        m_x509CrlStore.Remove(existing);
+                        crlStore.Remove(existing);
                     }
-                    m_x509CrlStore.Import(crl);
+                    crlStore.Import(crl);
                 }
                 else
                 {

@@ -104,8 +104,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         private static byte[] ReadFileAsBytes(string name) {
             // ReadAllBytes loads the whole file into memory at once.
             try {
-                byte[] AllBytes = System.IO.File.ReadAllBytes(name);
-                return AllBytes;
+                return System.IO.File.ReadAllBytes(name);
             }
             catch (Exception e)
             {
