@@ -136,10 +136,10 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             
             try
             {
-                int exportSucceeded = CertificateLibrary.ExportToPKCS12FileWithRootCertificate(cert, key, rootcert, outfile, passwd, passFile);
+                int exportResult = CertificateLibrary.ExportToPKCS12FileWithRootCertificate(cert, key, rootcert, outfile, passwd, passFile);
                 // A positive return from the native export means success; zero or a negative value
                 // means failure.
-                return (exportSucceeded <= 0) ? false : true;
+                return (exportResult <= 0) ? false : true;
             }
             catch (Exception e)
             {

@@ -118,8 +118,8 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             {
                 // The native module reports success with a positive number. Zero or a negative
                 // value counts as failure, and so does any exception.
-                int exportSucceeded = CertificateLibrary.ExportToPKCS12File(cert, key, outfile, Certificate.getPassword());
-                return (exportSucceeded <= 0) ? false : true;
+                int exportResult = CertificateLibrary.ExportToPKCS12File(cert, key, outfile, Certificate.getPassword());
+                return (exportResult <= 0) ? false : true;
             }
             catch (Exception ex)
             {
