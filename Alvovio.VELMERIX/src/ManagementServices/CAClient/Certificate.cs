@@ -170,8 +170,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         /// <returns></returns>
         public static string ExtractPEMCertString(string str)
         {
-            string ret = GetTextIncludingTags(str, PEM_B_TAG, PEM_E_TAG);
-            return ret;
+            return GetTextIncludingTags(str, PEM_B_TAG, PEM_E_TAG);
         }
 
         /// <summary>
@@ -220,8 +219,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         {
             try
             {
-                byte[] ba = File.ReadAllBytes(name);
-                return ba;
+                return File.ReadAllBytes(name);
             }
             catch (Exception ex)
             {
@@ -238,8 +236,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             try
             {
                 long fileLen = new FileInfo(name).Length;
-                int iLen = (int)fileLen;
-                return iLen;
+                return (int)fileLen;
 
             }
             catch (Exception ex)
@@ -549,10 +546,8 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             {
                 try
                 {
-                    byte[] publicKey;
                     X509Certificate cert2 = X509Certificate.CreateFromCertFile(cert);
-                    publicKey = cert2.GetPublicKey();
-                    return publicKey;
+                    return cert2.GetPublicKey();
                 }
                 catch (Exception ex)
                 {
@@ -568,10 +563,8 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             {
                 try
                 {
-                    string serNum;
                     X509Certificate cert2 = X509Certificate.CreateFromCertFile(cert);
-                    serNum = cert2.GetSerialNumberString();
-                    return serNum;
+                    return cert2.GetSerialNumberString();
                 }
                 catch (Exception ex)
                 {
@@ -587,11 +580,9 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             using (new ScopeLogger(MyLogging.LogDebug.Category))
             {
                 try {
-                    string thumbprint;
                     X509Certificate cert2 = X509Certificate.CreateFromCertFile(cert);
 
-                    thumbprint = cert2.GetCertHashString();
-                    return thumbprint;
+                    return cert2.GetCertHashString();
                 }
                 catch (Exception ex)
                 {
@@ -652,8 +643,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                 try
                 {
                     X509Certificate cert2 = X509Certificate.CreateFromCertFile(cert);
-                    String subject = cert2.Subject;
-                    return subject;
+                    return cert2.Subject;
                 }
                 catch (Exception ex)
                 {
@@ -836,8 +826,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                     if (localSecureStorage.Exists(key))
                     {
                         Log.Verbose("UpgradeLSSCAPassword() - found password key [{0}]", key);
-                        var passwd2 = localSecureStorage.GetString(key);
-                        pass = CCS.Common.Security.SecurityHelper.GetTextFromSecureString(passwd2);
+                        pass = CCS.Common.Security.SecurityHelper.GetTextFromSecureString(localSecureStorage.GetString(key));
                     }
                     else
                     {
