@@ -313,7 +313,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         public static bool CreateClientCSR()
         {
             int retAction;
-            CertificateLibrary.Initialize(0);
+            CertificateLibrary.Initialize(CertificateLibraryPathHelper.Purpose.Runtime);
             try
             {
                 Param param = new Param();
