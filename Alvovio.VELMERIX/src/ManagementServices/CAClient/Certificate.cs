@@ -264,13 +264,13 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                 {
                     try
                     {
-                        System.Net.IPHostEntry e = System.Net.Dns.GetHostEntry(hostName);
+                        System.Net.IPHostEntry hostEntry = System.Net.Dns.GetHostEntry(hostName);
 
                         // Do not resolve IP address in DNS entries
                         //
-                        if(!CertStore.IsValidIP( e.HostName ))
+                        if(!CertStore.IsValidIP( hostEntry.HostName ))
                         {
-                            hostName = e.HostName;
+                            hostName = hostEntry.HostName;
                         }
                     }
                     catch (Exception ex)
@@ -297,10 +297,10 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             return ByteConverter.GetBytes(name);
         }
 
-        private static string bytes2String(byte[] name)
+        private static string bytes2String(byte[] bytes)
         {
             UnicodeEncoding ByteConverter = new UnicodeEncoding();
-            return ByteConverter.GetString(name);
+            return ByteConverter.GetString(bytes);
         }
         #endregion // UTILITIES
 
@@ -340,16 +340,16 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         {
             // OpenExistingOnly makes Open throw when the store is absent. That happens before the
             // try, so the exception reaches the caller.
-            X509Store s = new X509Store("Alvovio_Components", StoreLocation.LocalMachine);
-            s.Open(OpenFlags.OpenExistingOnly);
+            X509Store store = new X509Store("Alvovio_Components", StoreLocation.LocalMachine);
+            store.Open(OpenFlags.OpenExistingOnly);
             try
             {
-                X509Certificate2Collection clientCertificates = s.Certificates;
+                X509Certificate2Collection clientCertificates = store.Certificates;
                 return ( clientCertificates.Count > 0 );
             }
             finally
             {
-                s.Close();
+                store.Close();
             }
         }
 
@@ -382,8 +382,8 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             {
                 try
                 {
-                    byte[] b = ReadFileAsBytes(cert);
-                    return InstallMyCertificate(b);
+                    byte[] pemBytes = ReadFileAsBytes(cert);
+                    return InstallMyCertificate(pemBytes);
                 }
                 catch (Exception ex)
                 {
@@ -474,8 +474,8 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                     }
                     else
                     {
-                        X509Certificate2 z509 = new X509Certificate2(cert);
-                        return InstallCACertificate(z509);
+                        X509Certificate2 caCertificate = new X509Certificate2(cert);
+                        return InstallCACertificate(caCertificate);
                     }
                 }
                 catch (Exception ex)
@@ -497,10 +497,10 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                     byte[] pkcs12 = GetCertFromPEMBytes(pemBytes);
                     // get a .NET cert opbject from the PKCS 12
                     //
-                    X509Certificate2 z509 = new X509Certificate2(pkcs12);
+                    X509Certificate2 caCertificate = new X509Certificate2(pkcs12);
                     // Now install the .NET cert in the Cert Store
                     //
-                    return InstallCACertificate(z509);
+                    return InstallCACertificate(caCertificate);
                 }
                 catch (Exception ex)
                 {
@@ -681,8 +681,8 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                             {
                                 endLocation = certificate.Subject.Length;
                             }
-                            string subject1 = certificate.Subject.Substring(beginLocation, endLocation - beginLocation);
-                            if (subject1.Equals(subject))
+                            string commonName = certificate.Subject.Substring(beginLocation, endLocation - beginLocation);
+                            if (commonName.Equals(subject))
                             {
                                 return subject;
                             }
@@ -712,10 +712,10 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             {
                 X509Certificate2 dotNetCert = new X509Certificate2(clientCert);
 
-                string principle = dotNetCert.GetNameInfo(X509NameType.DnsName, false);
-                Log.Message("getPrincipalName returned SPN: {0}", principle);
+                string principalName = dotNetCert.GetNameInfo(X509NameType.DnsName, false);
+                Log.Message("getPrincipalName returned SPN: {0}", principalName);
 
-                return principle;
+                return principalName;
             }
             catch (Exception ex)
             {
