@@ -202,10 +202,10 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                     {
                         certComponent.Properties["CertData"] = certData;
 
-                        string exprationDate = Certificate.GetExpirationFromCertFile(certFile);
-                        if (exprationDate != null)
+                        string expirationDate = Certificate.GetExpirationFromCertFile(certFile);
+                        if (expirationDate != null)
                         {
-                            certComponent.Properties["CertExpiration"] = exprationDate;
+                            certComponent.Properties["CertExpiration"] = expirationDate;
                         }
 
                         // get certificate subject attribute
@@ -433,20 +433,20 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
 
             try
             {
-                string companentNameSpace = findCertNameSpace(componentName); // to handle UUID suffix
+                string componentNameSpace = findCertNameSpace(componentName); // to handle UUID suffix
 
-                if (string.IsNullOrEmpty(companentNameSpace))
+                if (string.IsNullOrEmpty(componentNameSpace))
                 {
                     return null;
                 }
 
                 // findCertNameSpace returns the full component name with its UUID suffix, and that
                 // name is resolved here.
-                IComponent certComponent = Alvovio.CCS.Configuration.Configuration.Instance.ResolveComponentReference(companentNameSpace);
+                IComponent certComponent = Alvovio.CCS.Configuration.Configuration.Instance.ResolveComponentReference(componentNameSpace);
 
                 if (IsNullConfigComponent(certComponent))
                 {
-                    Log.Error("GetCertBytesFromAdam() failed; ResolveComponentReference() returned <null> : componentName=[{0}], namespace=[{1}]", componentName, companentNameSpace);
+                    Log.Error("GetCertBytesFromAdam() failed; ResolveComponentReference() returned <null> : componentName=[{0}], namespace=[{1}]", componentName, componentNameSpace);
                 }
                 else
                 {
@@ -802,17 +802,17 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         {
             Log.Verbose("Entering removeCertFromAdam(): Force [{0}], Component [{1}]", Force, componentName);
 
-            string companentNameSpace = findCertNameSpace(componentName); // to handle UUID suffix
-            if (string.IsNullOrEmpty(companentNameSpace))
+            string componentNameSpace = findCertNameSpace(componentName); // to handle UUID suffix
+            if (string.IsNullOrEmpty(componentNameSpace))
             {
                 return false;
             }
 
-            IComponent certComponent = Alvovio.CCS.Configuration.Configuration.Instance.ResolveComponentReference(companentNameSpace);
+            IComponent certComponent = Alvovio.CCS.Configuration.Configuration.Instance.ResolveComponentReference(componentNameSpace);
 
             if (Component.IsNull(certComponent))
             {
-                Log.Error("removeCertFromAdam() failed; ResolveComponentReference() returned <null> : componentName=[{0}], namespace=[{1}]", componentName, companentNameSpace);
+                Log.Error("removeCertFromAdam() failed; ResolveComponentReference() returned <null> : componentName=[{0}], namespace=[{1}]", componentName, componentNameSpace);
                 return false;
             }
 
@@ -1259,9 +1259,9 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         /// </summary>
         /// <param name="componentURI">Component URI of the existing certificate</param>
         /// <param name="certPEMfile">the PEM file name for renewing the certificate. it will be ignored if it is an empty string</param>
-        /// <param name="newExprationDate">New expiration date to be set to</param>
+        /// <param name="newExpirationDate">New expiration date to be set to</param>
         /// <returns></returns>
-        public static bool UpdateCertificateExpirationDate(string componentURI, string certPEMfile, string newExprationDate)
+        public static bool UpdateCertificateExpirationDate(string componentURI, string certPEMfile, string newExpirationDate)
         {
             try
             {
@@ -1280,12 +1280,12 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
                 if (!IsNullConfigComponent(certComponent))
                 {
                     string displayName = certComponent.Properties["ComponentDisplayName"];
-                    string oldExprationDate = certComponent.Properties["CertExpiration"];
+                    string oldExpirationDate = certComponent.Properties["CertExpiration"];
                     Log.Verbose("UpdateCertificateExpirationDate - updating component [{0}] with expiration date [{1}] to [{2}], URI [{3}]",
-                        displayName, oldExprationDate, newExprationDate, componentURI);
+                        displayName, oldExpirationDate, newExpirationDate, componentURI);
                     // The new date is stored exactly as given. CheckCertificateRemovable only
                     // reads it back when it is in round-trip "o" format.
-                    certComponent.Properties["CertExpiration"] = newExprationDate;
+                    certComponent.Properties["CertExpiration"] = newExpirationDate;
                     // CertData is replaced only when a file was given. The expiration date is
                     // never taken from that file.
                     if (!string.IsNullOrEmpty(certData))
