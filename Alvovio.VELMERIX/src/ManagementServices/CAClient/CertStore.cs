@@ -108,8 +108,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             pemData = Certificate.ExtractPEMCertString(pemData);
 
             // PEM text is ASCII. Any other character would become '?'.
-            byte[] certData = System.Text.Encoding.ASCII.GetBytes(pemData);
-            return certData;
+            return System.Text.Encoding.ASCII.GetBytes(pemData);
         }
 
 		
@@ -119,8 +118,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
 
         public static bool IsNullConfigComponent(IComponent component)
         {
-            bool bIsNull = (component == null) || (component.ComponentName == "http://null/");
-            return bIsNull;
+            return (component == null) || (component.ComponentName == "http://null/");
         }
 
         private static string GetCertComponentFromSubjectName(string componentName)
