@@ -287,8 +287,7 @@ namespace Alvovio.VELMERIX.Certificates
 
             // Only one certificate is produced, even if the PEM data holds more.
             var derBytes = Certificate.GetCertFromPEMBytes(certificateBytes);
-            var cert = new X509Certificate2(derBytes);
-            yield return cert;
+            yield return new X509Certificate2(derBytes);
         }
 
         /// <summary>

@@ -148,11 +148,9 @@ namespace Alvovio.VELMERIX.Certificates
 
                 try
                 {
-                    X509Certificate2Collection certCollection = SearchCertificates(store, searchParams);
-
                     // The returned collection stays usable after the store is closed in the
                     // finally block.
-                    return certCollection;
+                    return SearchCertificates(store, searchParams);
                 }
                 finally
                 {
