@@ -49,7 +49,7 @@ namespace Alvovio.VELMERIX.Certificates
             {
                 // FIPS mode is read from the registry on every call. A policy change therefore
                 // takes effect without restarting.
-                if (OpenSSLInit.FipModeEnabled()==false)
+                if (OpenSSLInit.FipsModeEnabled()==false)
                 {
                     return RequestModule.NewRequest(configurationFile, keyFile, requestFile, password, sig_alg);
                 }
@@ -78,7 +78,7 @@ namespace Alvovio.VELMERIX.Certificates
         {
             using (ScopeLogger scopeLogger = new ScopeLogger(Log.Category))
             {
-                if (OpenSSLInit.FipModeEnabled() == false)
+                if (OpenSSLInit.FipsModeEnabled() == false)
                 {
                     return RequestModule.ExportToPKCS12File(certificateFile, keyFile, outputPKCS12File, password);
                 }
@@ -108,7 +108,7 @@ namespace Alvovio.VELMERIX.Certificates
         {
             using (ScopeLogger scopeLogger = new ScopeLogger(Log.Category))
             {
-                if (OpenSSLInit.FipModeEnabled() == false)
+                if (OpenSSLInit.FipsModeEnabled() == false)
                 {
                     return RequestModule.ExportToPKCS12FileWithRootCertificate(certificateFile, keyFile, rootCertificateFile, outputPKCS12File, password, passwordFile);
                 }
@@ -156,7 +156,7 @@ namespace Alvovio.VELMERIX.Certificates
         {
             using (ScopeLogger scopeLogger = new ScopeLogger(Log.Category))
             {
-                if (OpenSSLInit.FipModeEnabled() == false)
+                if (OpenSSLInit.FipsModeEnabled() == false)
                 {
                     return CAModule.CreateCertificate(configurationFile, requestFile, keyFile, caCertificateFile, caKeyFile, selfSigned, password, sig_alg);
                 }
@@ -200,7 +200,7 @@ namespace Alvovio.VELMERIX.Certificates
         {
             using (ScopeLogger scopeLogger = new ScopeLogger(Log.Category))
             {
-                if (OpenSSLInit.FipModeEnabled() == false)
+                if (OpenSSLInit.FipsModeEnabled() == false)
                 {
                     return CAModule.RevokeCertificate(configurationFile, certificateFile, password, sig_alg);
                 }
@@ -230,7 +230,7 @@ namespace Alvovio.VELMERIX.Certificates
         {
             using (ScopeLogger scopeLogger = new ScopeLogger(Log.Category))
             {
-                if (OpenSSLInit.FipModeEnabled() == false)
+                if (OpenSSLInit.FipsModeEnabled() == false)
                 {
                     return CAModule.RenewCertificate(certificateFile, configurationFile, password, sig_alg);
                 }
@@ -296,7 +296,7 @@ namespace Alvovio.VELMERIX.Certificates
         {
             using (ScopeLogger scopeLogger = new ScopeLogger(Log.Category))
             {
-                if (OpenSSLInit.FipModeEnabled() == false)
+                if (OpenSSLInit.FipsModeEnabled() == false)
                 {
                     return CAModule.VerifyCAPrivateKeyPassword(caPrivateKeyLocation, password);
                 }
@@ -318,7 +318,7 @@ namespace Alvovio.VELMERIX.Certificates
         {
             using (ScopeLogger scopeLogger = new ScopeLogger(Log.Category))
             {
-                if (OpenSSLInit.FipModeEnabled() == false)
+                if (OpenSSLInit.FipsModeEnabled() == false)
                 {
                     return CAModule.VerifyAndConvertCAPrivateKey(caPrivateKeyLocation, password);
                 }
@@ -345,7 +345,7 @@ namespace Alvovio.VELMERIX.Certificates
         {
             using (ScopeLogger scopeLogger = new ScopeLogger(Log.Category))
             {
-                if (OpenSSLInit.FipModeEnabled() == false)
+                if (OpenSSLInit.FipsModeEnabled() == false)
                 {
                     return CAModule.ExportPKCS12FileToPEMFiles(pkcs12FilePath, bExportPrivateKey, pkcs12FilePassword, pemCertificateFilePath, pemCertificatePrivateKeyFilePath, pemCertificatePrivateKeyFilePassword);
                 }

@@ -28,7 +28,7 @@ namespace Alvovio.VELMERIX.Certificates
                     case 1:
                         return RequestModule.InitializeOpenSSL(flags);
                     default:
-                        if (FipModeEnabled() == false)
+                        if (FipsModeEnabled() == false)
                         {
                             Log.Message("Initializing OpenSSL with [{0}] flags. FIPS is not enabled.", flags);
                             return RequestModule.InitializeOpenSSL(flags);
@@ -49,7 +49,7 @@ namespace Alvovio.VELMERIX.Certificates
         /// Reads the Windows FIPS policy from the registry. Only a value of exactly 1 counts as
         /// enabled. A missing key or missing value means disabled.
         /// </summary>
-        internal static bool FipModeEnabled()
+        internal static bool FipsModeEnabled()
         {
             RegistryKey fipsAlgorithmPolicyKey = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Lsa\FIPSAlgorithmPolicy");
             if (fipsAlgorithmPolicyKey != null)
