@@ -21,7 +21,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
         /// <summary>
         /// Construct the certificate fields.
         /// </summary>
-        public CertFields(string component, string expirationDate, string hostName, string serialNumber, string status, string certficateComponentName)
+        public CertFields(string component, string expirationDate, string hostName, string serialNumber, string status, string certificateComponentName)
         {
             // Values are stored as given with no null or format checks, so an expiration date may
             // be any text, including UndefinedExpirationDate.
@@ -30,7 +30,7 @@ namespace Alvovio.VELMERIX.ManagementServices.CAClient
             _HostName = hostName;
             _SerialNumber = serialNumber;
             _Status = status;
-            _CertificateComponentName = certficateComponentName;
+            _CertificateComponentName = certificateComponentName;
         }
 
         /// <summary>
