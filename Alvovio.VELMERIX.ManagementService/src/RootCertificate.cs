@@ -53,7 +53,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
 
                         // The certificate library is initialized before the request and
                         // certificate calls that follow.
-                        CertificateLibrary.Initialize(0);
+                        CertificateLibrary.Initialize(CertificateLibraryPathHelper.Purpose.Runtime);
                         MyLogging.Log.Verbose("Creating ROOT certificate");
                         var param = new Param();
 
