@@ -28,11 +28,11 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
             string password;
             if (guiPrompt)
             {
-                using (PasswordPromptForm p = new PasswordPromptForm())
+                using (PasswordPromptForm form = new PasswordPromptForm())
                 {
-                    p.Text = Resources.LocalizableResources.Text_Form_PasswordPrompt;
-                    p.ShowDialog();
-                    password = p.Password;
+                    form.Text = Resources.LocalizableResources.Text_Form_PasswordPrompt;
+                    form.ShowDialog();
+                    password = form.Password;
                 }
             }
             else
@@ -55,9 +55,9 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         {
             List<char> chars = new List<char>();
 
-            bool inputComplete = true;
+            bool readingInput = true;
             // The loop variable is true while input continues; only Enter sets it to false.
-            while (inputComplete)
+            while (readingInput)
             {
                 ConsoleKeyInfo keyInfo = Console.ReadKey(true);
                 switch (keyInfo.Key)
@@ -74,7 +74,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                         break;
                     case ConsoleKey.Enter:
                         // The entry is finished, jump out of the input loop:
-                        inputComplete = false;
+                        readingInput = false;
                         break;
                     default:
                         // Keys with no character, such as arrows or function keys, have KeyChar 0;
