@@ -129,10 +129,8 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         /// </summary>
         public static bool ValidatePasswordLength(string pwd)
         {
-            bool Valid = false;
             // A length of exactly 255 is accepted. A null argument throws.
-            Valid = (pwd.Length <= 255) ? true : false;
-            return Valid;
+            return pwd.Length <= 255;
         }
 
         /// <summary>
@@ -143,9 +141,9 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
             bool Valid = true;
             foreach (char c in pwd)
             {
-                uint ascii = (uint)c;
+                uint code = c;
                 // Only characters with codes 0 to 255 are accepted; an empty password passes.
-                if (ascii > 255)
+                if (code > 255)
                 {
                     Valid = false;
                     break;
