@@ -564,7 +564,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                             path, reqType, installPath, sslPort);
             List<string> textList = new List<string>();
 
-            List<X509Certificate2> store;
+            List<X509Certificate2> certificates;
 
             if (!File.Exists(path))
             {
@@ -606,7 +606,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 // Every certificate of the file, read as the certificate library reads a PKCS#12
                 // file: the keyed one with its private key (exportable), then its chain. A wrong
                 // password throws.
-                store = new List<X509Certificate2>(CertificateOperations.GetCertificatesFromPKCS12File(buf, passwd));
+                certificates = new List<X509Certificate2>(CertificateOperations.GetCertificatesFromPKCS12File(buf, passwd));
             }
             catch (Exception exception)
             {
@@ -616,7 +616,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
 
             try
             {
-                foreach (X509Certificate2 cert in store)
+                foreach (X509Certificate2 cert in certificates)
                 {
                     // The CA root found in the PKCS#12 file goes to the machine Root store and
                     // skips the private key, host and app.config checks below, because it has no
@@ -779,7 +779,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                             }
                         }
                     }
-                } /* while - more certificates in the store */
+                } /* foreach - more certificates from the file */
             }
             catch (Exception e)
             {
@@ -813,7 +813,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         /// <returns>True if check successfully, otherwise false</returns>
         public static bool CheckPKCS12File(string path, string passwd, ServiceType reqType, out string status)
         {
-            List<X509Certificate2> store;
+            List<X509Certificate2> certificates;
 
             if (!File.Exists(path))
             {
@@ -852,7 +852,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
             {
                 // Every certificate of the file, as LoadInstallPKCS12FileInternal reads it. A wrong
                 // password throws.
-                store = new List<X509Certificate2>(CertificateOperations.GetCertificatesFromPKCS12File(buf, passwd));
+                certificates = new List<X509Certificate2>(CertificateOperations.GetCertificatesFromPKCS12File(buf, passwd));
             }
             catch (Exception exception)
             {
@@ -863,7 +863,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
 
             try
             {
-                foreach (X509Certificate2 cert in store)
+                foreach (X509Certificate2 cert in certificates)
                 {
                     try
                     {
