@@ -661,23 +661,23 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                         throw new ApplicationException(errMsg);
                     }
 
-                    X509Store sC = new X509Store("Alvovio_Components", StoreLocation.LocalMachine);
-                    sC.Open(OpenFlags.ReadWrite);
+                    X509Store componentsStore = new X509Store("Alvovio_Components", StoreLocation.LocalMachine);
+                    componentsStore.Open(OpenFlags.ReadWrite);
 
                     try
                     {
                         // A copy, as Windows hands out; Mono's is the store's own list, which
                         // Remove below changes.
-                        X509Certificate2Collection certs = new X509Certificate2Collection(sC.Certificates);
-                        foreach (X509Certificate2 tmp in certs)
+                        X509Certificate2Collection certs = new X509Certificate2Collection(componentsStore.Certificates);
+                        foreach (X509Certificate2 existing in certs)
                         {
                             // An entry counts as a duplicate only when subject, serial and
                             // thumbprint all match. A renewed certificate with the same subject
                             // but a new serial is left in the store next to the new one. The
                             // app.config entries written later decide which one a service uses.
-                            bool result = tmp.SubjectName.Name.Equals(cert.SubjectName.Name)
-                                && tmp.SerialNumber.Equals(cert.SerialNumber)
-                                && tmp.Thumbprint.Equals(cert.Thumbprint);
+                            bool result = existing.SubjectName.Name.Equals(cert.SubjectName.Name)
+                                && existing.SerialNumber.Equals(cert.SerialNumber)
+                                && existing.Thumbprint.Equals(cert.Thumbprint);
                             if (result)
                             {
                                 Log.Warning("LoadInstallPKCS12FileInternal: Certificate [{0}], serial [{1}], thumbprint [{2}] is already installed, deleting...", 
@@ -685,24 +685,24 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                                 try
                                 {
                                     // The existing copy is removed and its key container deleted
-                                    // before sc.Add. Adding the same thumbprint again would
+                                    // before the import. Adding the same thumbprint again would
                                     // otherwise leave the store entry bound to the old key
                                     // container. A failure is only logged so the new certificate
                                     // is still installed.
-                                    sC.Remove(tmp);
+                                    componentsStore.Remove(existing);
 
                                     /* if this certificate has private key we will need to delete them too */
-                                    if (tmp.HasPrivateKey)
+                                    if (existing.HasPrivateKey)
                                     {
                                         Log.Message("LoadInstallPKCS12FileInternal: Deleting the certificate [{0}] private key", 
-                                                    new CertificateLogHelper(tmp));
-                                        CertificateOperations.DeletePrivateKeyContainer(tmp, false);
+                                                    new CertificateLogHelper(existing));
+                                        CertificateOperations.DeletePrivateKeyContainer(existing, false);
                                     }
                                 }
                                 catch (Exception e)
                                 {
                                     Log.Error(e, "LoadInstallPKCS12FileInternal: failed to delete existing certificate [{0}], serial [{1}], thumbprint [{2}]",
-                                        tmp.SubjectName.Name, tmp.SerialNumber, tmp.Thumbprint);
+                                        existing.SubjectName.Name, existing.SerialNumber, existing.Thumbprint);
                                     // ignore this, since this may not affect the current installation.
                                 }
                             }
@@ -712,11 +712,11 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                         // certificate's key in a machine key container that goes with it.
                         MX.X509Certificate monoCert = new MX.X509Certificate(cert.RawData);
                         monoCert.RSA = (RSA)cert.PrivateKey;
-                        MX.X509StoreManager.LocalMachine.Open(sC.Name, true).Import(monoCert);
+                        MX.X509StoreManager.LocalMachine.Open(componentsStore.Name, true).Import(monoCert);
                     }
                     finally
                     {
-                        sC.Close();
+                        componentsStore.Close();
                     }
 
                     // With no installPath, the directory is taken from the running executable's
@@ -1553,15 +1553,15 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 else
                 {
                     // We have either AppServer or DPS certificate, we need to install it tto the Alvovio_Components store
-                    X509Store sC = new X509Store("Alvovio_Components", StoreLocation.LocalMachine);
-                    sC.Open(OpenFlags.ReadWrite);
+                    X509Store componentsStore = new X509Store("Alvovio_Components", StoreLocation.LocalMachine);
+                    componentsStore.Open(OpenFlags.ReadWrite);
                     try
                     {
-                        sC.Add(certificate);
+                        componentsStore.Add(certificate);
                     }
                     finally
                     {
-                        sC.Close();
+                        componentsStore.Close();
                     }
                 }
             }
