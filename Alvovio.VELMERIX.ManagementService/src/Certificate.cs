@@ -248,8 +248,8 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 if (node == null)
                 {
                     node = xdoc.CreateElement("appSettings");
-                    XmlElement node1 = (XmlElement)xdoc.SelectSingleNode("/configuration");
-                    node1.AppendChild(node);
+                    XmlElement configurationNode = (XmlElement)xdoc.SelectSingleNode("/configuration");
+                    configurationNode.AppendChild(node);
                 }
                 else
                 {
@@ -281,26 +281,26 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
                 // the components store, which is the only store LoadInstallPKCS12FileInternal
                 // installs into.
                 node = xdoc.CreateElement("add");
-                XmlElement tmpnode = (XmlElement)xdoc.SelectSingleNode("configuration/appSettings");
-                tmpnode.AppendChild(node);
+                XmlElement appSettingsNode = (XmlElement)xdoc.SelectSingleNode("configuration/appSettings");
+                appSettingsNode.AppendChild(node);
                 node.SetAttribute("key", KeyNames.CertificateStore);
                 node.SetAttribute("value", "Alvovio_Components");
                     
                 node = xdoc.CreateElement("add");
-                tmpnode = (XmlElement)xdoc.SelectSingleNode("configuration/appSettings");
-                tmpnode.AppendChild(node);
+                appSettingsNode = (XmlElement)xdoc.SelectSingleNode("configuration/appSettings");
+                appSettingsNode.AppendChild(node);
                 node.SetAttribute("key", KeyNames.CertificateSubject);
                 node.SetAttribute("value", component);
                     
                 node = xdoc.CreateElement("add");
-                tmpnode = (XmlElement)xdoc.SelectSingleNode("configuration/appSettings");
-                tmpnode.AppendChild(node);
+                appSettingsNode = (XmlElement)xdoc.SelectSingleNode("configuration/appSettings");
+                appSettingsNode.AppendChild(node);
                 node.SetAttribute("key", KeyNames.CertificateSerial);
                 node.SetAttribute("value", storeCertSerial);
 
                 node = xdoc.CreateElement("add");
-                tmpnode = (XmlElement)xdoc.SelectSingleNode("configuration/appSettings");
-                tmpnode.AppendChild(node);
+                appSettingsNode = (XmlElement)xdoc.SelectSingleNode("configuration/appSettings");
+                appSettingsNode.AppendChild(node);
                 node.SetAttribute("key", KeyNames.CertificateFingerprint);
                 node.SetAttribute("value", storeCertThumb);
 
