@@ -14,7 +14,7 @@ namespace Alvovio.VELMERIX.ManagementServices.LocalInstall
         #region PInvoke Section
 
         // Certificate encoding types.
-        private const uint X509_ASN_ENCODING = 0x00000001; // he certificate is in X509 encoding format.
+        private const uint X509_ASN_ENCODING = 0x00000001; // The certificate is in X509 encoding format.
         private const uint PKCS_7_ASN_ENCODING = 0x00010000; // The certificate is in PKCS #7 encoding format.
 
         // Certificate store add types.
