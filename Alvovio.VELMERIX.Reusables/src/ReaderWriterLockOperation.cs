@@ -11,7 +11,7 @@ namespace Alvovio.VELMERIX.Reusables
 		#region balanced operations class
 
 		/// <summary>
-		/// A simple class which provides access the the operation accessors.
+		/// A simple class which provides access to the operation accessors.
 		/// </summary>
 		public class BalancedOperations : ScopeEntryExitOperations
 		{
