@@ -111,7 +111,7 @@ namespace Alvovio.VELMERIX.Web.Common
     /// <summary>
     /// Defines the return codes from Win32 registry apis
     /// </summary>
-    class Win32returnCodeCode
+    class Win32ReturnCode
     {
         public const int Success = 0;
         public const int KeyNotFound = 2;
@@ -151,7 +151,7 @@ namespace Alvovio.VELMERIX.Web.Common
             IntPtr intPtrKey = new IntPtr((int)hKey);
             UIntPtr hResult;
             int returnCode = Win32RegApi.RegConnectRegistry(machineName, intPtrKey, out hResult);
-            if (returnCode != Win32returnCodeCode.Success && Win32returnCodeCode.KeyNotFound != returnCode)
+            if (returnCode != Win32ReturnCode.Success && Win32ReturnCode.KeyNotFound != returnCode)
             {
                 GenerateException(returnCode);
             }
@@ -171,7 +171,7 @@ namespace Alvovio.VELMERIX.Web.Common
             int returnCode = Win32RegApi.RegOpenKeyEx(hParent, subKey, 0,
                 AccessRights.KEY_QUERY_VALUE | AccessRights.KEY_WOW64_64KEY  , out hResult);
             
-            if (returnCode != Win32returnCodeCode.Success  && Win32returnCodeCode.KeyNotFound != returnCode )
+            if (returnCode != Win32ReturnCode.Success  && Win32ReturnCode.KeyNotFound != returnCode )
             {
                 GenerateException(returnCode);
             }
@@ -205,7 +205,7 @@ namespace Alvovio.VELMERIX.Web.Common
             int returnCode = Win32RegApi.RegQueryValueEx(hSubKey, valueName, 0, out typeOfValue,
             strData, ref bufferSize);
 
-            if (returnCode != Win32returnCodeCode.Success && Win32returnCodeCode.KeyNotFound != returnCode) 
+            if (returnCode != Win32ReturnCode.Success && Win32ReturnCode.KeyNotFound != returnCode) 
             {
                 GenerateException(returnCode);
             }
@@ -221,11 +221,11 @@ namespace Alvovio.VELMERIX.Web.Common
         {
             switch (returnCode)
             {
-                case Win32returnCodeCode.AccessDenied:
+                case Win32ReturnCode.AccessDenied:
                     throw new Exception("Access Denied");
-                case Win32returnCodeCode.KeyNotFound:
+                case Win32ReturnCode.KeyNotFound:
                     throw new Exception("Registry Key not found");
-                case Win32returnCodeCode.NetworkPathNotFound:
+                case Win32ReturnCode.NetworkPathNotFound:
                     throw new Exception("Network path not found");
                 default:
                     throw new Exception("Unspecified error");
