@@ -185,7 +185,7 @@ namespace Alvovio.VELMERIX.Web.Common
         {
             if (UIntPtr.Zero != hKey)
             {
-                if (0 == Win32RegApi.RegCloseKey(hKey))
+                if (Win32ReturnCode.Success == Win32RegApi.RegCloseKey(hKey))
                 {
                     hKey = UIntPtr.Zero;
                 }
@@ -210,7 +210,7 @@ namespace Alvovio.VELMERIX.Web.Common
                 GenerateException(returnCode);
             }
 
-            return (returnCode == 0) ? strData.ToString() : null;
+            return (returnCode == Win32ReturnCode.Success) ? strData.ToString() : null;
         }
 
         /// <summary>
