@@ -164,8 +164,7 @@ namespace Alvovio.VELMERIX.Web.Common
         {
             char[] ipchararray = ipstring.ToCharArray();
             Array.Reverse(ipchararray);
-            string strreverse = new string(ipchararray);
-            return strreverse;
+            return new string(ipchararray);
         }
     }
 }
