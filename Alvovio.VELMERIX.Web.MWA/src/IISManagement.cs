@@ -487,10 +487,10 @@ namespace Alvovio.VELMERIX.Web.MWA
             using (ServerManager serverManager = new ServerManager())
             {
                 Configuration configuration = serverManager.GetWebConfiguration(locationPath);
-                ConfigurationSection directoryBrowse =
+                ConfigurationSection handlers =
                     configuration.GetSection("system.webServer/handlers");
 
-                directoryBrowse.SetAttributeValue("accessPolicy", accessPolicy);
+                handlers.SetAttributeValue("accessPolicy", accessPolicy);
 
                 serverManager.CommitChanges();
             }
