@@ -605,18 +605,18 @@ namespace Alvovio.VELMERIX.Web.MWA
             Log.Verbose("In IISManagement.IsApplicationPoolExists");
             Log.Verbose("applicationPoolName : {0}", applicationPoolName);
 
-            bool returnValus = false;
+            bool returnValue = false;
 
             using (ServerManager serverManager = new ServerManager())
             {
                 var appPool = serverManager.ApplicationPools[applicationPoolName];
                 if (appPool != null)
                 {
-                    returnValus = true;
+                    returnValue = true;
                 }
             }
 
-            return returnValus;
+            return returnValue;
         }
 
         /// <summary>
