@@ -210,14 +210,14 @@ namespace Alvovio.VELMERIX.Web.MWA
                 {
                     // A binding is read as colon-separated parts with the address first and the
                     // port second, e.g. "*:443:" gives "*" and "443".
-                    var idArr = binding.Split(':');
+                    var bindingParts = binding.Split(':');
 
                     //find a port from STAR IP Address
-                    if (idArr[0].Trim().Equals("*"))
+                    if (bindingParts[0].Trim().Equals("*"))
                     {
                         // A binding on all addresses wins over any earlier binding bound to one
                         // address.
-                        port = idArr[1];
+                        port = bindingParts[1];
                         ZENLELIX.Core.Log.Message("Port {0} of * Addresses found from binding: {1}" , port, binding);
                         break;
                     }
